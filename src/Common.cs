@@ -164,7 +164,7 @@ namespace Jalvenor
    #endregion
 
    #region DocStatus
-   internal enum DocStatus { NONE, LOADED, NEW };
+   internal enum DocStatus { UNLOADED, LOADED, NEW };
    #endregion
 
    #region IProjectDocIF

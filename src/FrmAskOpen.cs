@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using System.Drawing;
 
-using Jalvenor.Data;
 using Jalvenor.Cmn;
 
 namespace Jalvenor

@@ -1,5 +1,4 @@
 using System;
-using Jalvenor.Business;
 
 namespace Jalvenor
 {

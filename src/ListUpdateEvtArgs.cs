@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Jalvenor.List;
-using Jalvenor.Business;
-using Nullable;
-using WsCommon;
 
 namespace Jalvenor
 {

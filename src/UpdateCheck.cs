@@ -105,7 +105,7 @@ namespace Jalvenor
             }
             catch (Exception ex)
             {
-                Common.PrintErr("UpdateCheck::loadUpdateXml", ex.Message);
+                Common.printErr("UpdateCheck::loadUpdateXml {0}", ex.Message);
             }
             return ret;
         }
@@ -172,7 +172,7 @@ namespace Jalvenor
             }
             catch (Exception ex)
             {
-                Common.PrintErr("UpdateCheck::compareVersion", ex.Message);
+                Common.printErr("UpdateCheck::compareVersion {0}", ex.Message);
             }
             return ret;
 
@@ -206,7 +206,7 @@ namespace Jalvenor
             }
             catch (Exception ex)
             {
-                Common.PrintErr("UpdateCheck::Check", ex.Message);
+                Common.printErr("UpdateCheck::Check {0}", ex.Message);
                 m_versionup = false;
             }
             m_cheked = true;

@@ -130,6 +130,18 @@ namespace Jalvenor.Cmn
         }
         
         /// <summary>
+        /// ファイルのフルパスからファイル名を取得する
+        /// </summary>
+        /// <param name="fullpath">ファイルのフルパス</param>
+        public static string FullPath_to_Filename(
+            string fullpath)
+        {
+            string[] tokens = fullpath.Split(new char[] {'\\'});
+
+            return tokens[tokens.Length - 1];
+        }
+
+        /// <summary>
         /// ファイルのフルパスから拡張子を除いたパスを取得する
         /// </summary>
         /// <param name="fullpath">ファイルのフルパス</param>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Jalvenor.Export;
-using Jalvenor.Props;
 using Jalvenor.Cmn;
 
 namespace Jalvenor.Export

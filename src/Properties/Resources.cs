@@ -1,31 +1,39 @@
-namespace Jalvenor.Cmn
+namespace Jalvenor.Properties
 {
    /// <summary>
    /// Captions shared by menus, messages, columns and dialogs. Static readonly fields on an
    /// abstract class, so the text is read only through the type and never through an instance.
    /// </summary>
-   public abstract class Res
+   public abstract class Resources
    {
             //----------------------------------
       //定数（メニュー名称）
       //----------------------------------
         public static readonly string MID_ABOUT = "Gannaについて";
+        public static readonly string MID_CALENDAR = "カレンダー";
+        public static readonly string MID_CLEAR_ACTUAL = "実績のクリア";
+        public static readonly string MID_CLEAR_PLAN = "予定のクリア";
         public static readonly string MID_CLOSE = "閉じる";
         /// <summary>
         /// An ampersand marks the following letter as the Windows Forms access key and is not
         /// drawn, so "(&amp;C)" appears as "(C)" with C underlined.
         /// </summary>
         public static readonly string MID_COPY = "コピー(&C)";
+        public static readonly string MID_COPY_PLAN_TO_ACTUAL = "予定を実績にコピー";
         public static readonly string MID_CUT = "切り取り(&T)";
         public static readonly string MID_DELETE = "削除";
         public static readonly string MID_EDIT = "編集(&E)";
+        public static readonly string MID_EDIT_TASK_RESOURCE = "タスクのリソース編集";
         public static readonly string MID_EXIT = "終了(&X)";
         public static readonly string MID_EXPORT = "画像に出力";
         public static readonly string MID_FILE = "ファイル(&F)";
+        public static readonly string MID_FILE_LIST = "最近使ったファイル";
         public static readonly string MID_HELP = "ヘルプ(&H)";
         public static readonly string MID_INDENT = "インデント（選択されたタスク）";
         public static readonly string MID_INDENT_CHILDS = "インデント（子タスクも含む）";
         public static readonly string MID_INSERT = "挿入";
+        public static readonly string MID_MOVE_PLAN_TO_ACTUAL = "予定を実績に移動";
+        public static readonly string MID_MOVE_TASK = "タスクの移動";
         public static readonly string MID_NEW = "新規作成(&N)";
         public static readonly string MID_OPEN = "開く(&O)";
         public static readonly string MID_OPTION = "オプション(&O)";
@@ -44,7 +52,11 @@ namespace Jalvenor.Cmn
         public static readonly string MID_SAVEAS = "名前を付けて保存(&A)";
         public static readonly string MID_SEARCH = "検索";
         public static readonly string MID_SETTING_COLUMN = "項目設定";
+        public static readonly string MID_START_TASK = "タスクの開始";
         public static readonly string MID_SYNC = "表示の同期";
+        public static readonly string MID_TASK = "タスク(&K)";
+        public static readonly string MID_TO_FIRST_TASK = "最初のタスクへ";
+        public static readonly string MID_TO_LAST_TASK = "最後のタスクへ";
         public static readonly string MID_TOOL = "ツール(&T)";
         public static readonly string MID_VIEW = "表示(&V)";
         public static readonly string MID_ZOOMDOWN = "縮小";
@@ -58,6 +70,7 @@ namespace Jalvenor.Cmn
         public static readonly string MSGID_CANNOT_DELETE = "削除できません";
         public static readonly string MSGID_CANNOT_INDENT = "インデントできません";
         public static readonly string MSGID_CANNOT_INSERT = "挿入できません";
+        public static readonly string MSGID_CANNOT_MOVE_TASK = "タスクを移動できません";
         public static readonly string MSGID_CANNOT_OUTDENT = "インデントを解除できません";
         public static readonly string MSGID_CANNOT_PASTE = "貼り付けできません";
         public static readonly string MSGID_CANNOT_SYNC_VIEW = "ビュー同期できません";
@@ -78,10 +91,17 @@ namespace Jalvenor.Cmn
         public static readonly string MSGID_E_SAVE2 = "{0}を、保存できません。\r\n{1}";
         public static readonly string MSGID_INDENT = "インデントしました";
         public static readonly string MSGID_INSERT = "挿入しました";
+        public static readonly string MSGID_MOVE_TASK = "タスクを移動しました";
         public static readonly string MSGID_OUTDENT = "インデントを解除しました";
         public static readonly string MSGID_PASTE = "貼り付けました";
+        public static readonly string MSGID_Q_CLEAR_ACTUAL_CHILD = "子タスクの実績もクリアしますか？";
+        public static readonly string MSGID_Q_CLEAR_PLAN_CHILD = "子タスクの予定もクリアしますか？";
+        public static readonly string MSGID_Q_COPY_PLAN_TO_ACTUAL_CHILD = "子タスクの予定も実績にコピーしますか？";
+        public static readonly string MSGID_Q_MOVE_PLAN_TO_ACTUAL_CHILD = "子タスクの予定も実績に移動しますか？";
         public static readonly string MSGID_Q_OVERWRITE = "{0}を、上書きしますか？";
         public static readonly string MSGID_Q_SAVE = "{0}への変更を保存しますか?";
+        public static readonly string MSG_Q_SAVE_DEFAULT_CALENDAR = "このカレンダーを既定のカレンダーとして保存しますか？";
+        public static readonly string MSGID_Q_START_TASK_CHILD = "子タスクも開始しますか？";
         /// <summary>
         /// Confirmation text for an action that resets progress to 0 for the chosen task and every
         /// task below it.
@@ -97,17 +117,29 @@ namespace Jalvenor.Cmn
       //定数（項目）
       //----------------------------------
         public static readonly string RID_FROM = "開始";
+        public static readonly string RID_ALL_UNSELECT = "すべて解除";
+        public static readonly string RID_DAYS = "日数";
+        public static readonly string RID_EXPORT = "エクスポート";
+        public static readonly string RID_EXPORT_RANGE = "出力範囲";
+        public static readonly string RID_FILENAME = "ファイル名";
+        public static readonly string RID_IMPORT = "インポート";
+        public static readonly string RID_LOCK_FILE = "ファイルのロック";
         public static readonly string RID_MEMO = "メモ";
         public static readonly string RID_NO = "No";
         public static readonly string RID_NUMBER1 = "数値項目1";
         public static readonly string RID_NUMBER2 = "数値項目2";
+        public static readonly string RID_OPEN_DESCRIPTION1 = "{0}は他のユーザーが使用中です。";
+        public static readonly string RID_OPEN_READONLY = "読み取り専用で開く";
         public static readonly string RID_PROGRESS = "進捗";
         public static readonly string RID_RESOURCE1 = "リソース1";
         public static readonly string RID_RESOURCE2 = "リソース2";
+        public static readonly string RID_START_TO_DISP = "開始を画面に合わせる";
         public static readonly string RID_PLAN_FROM = "開始（予定）";
         public static readonly string RID_PLAN_TO = "終了（予定）";
         public static readonly string RID_TEXT = "タスク";
         public static readonly string RID_TO = "終了";
+        public static readonly string RID_TOTAL_PERIOD = "全期間";
+        public static readonly string RID_UNLOCKED_NOTIFY = "ロックが解除されたら通知する";
 
         //----------------------------------
       // 定数（画面表示文字列ID）
@@ -163,5 +195,10 @@ namespace Jalvenor.Cmn
         public static readonly string SID_VERTICAL = "縦";
         public static readonly string SID_WEEKEND = "土日";
         public static readonly string SID_ZOOM = "拡大率";
+
+      //----------------------------------
+      // 定数（バージョン情報の場所）
+      //----------------------------------
+        public static readonly string URL_JALVENOR_VERSION_XML = "version.xml";
     }
 }
