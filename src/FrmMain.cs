@@ -315,6 +315,7 @@ namespace Jalvenor
 			treeListView1.OnKeyDownIndent +=new System.EventHandler(treeListView1_OnKeyDownIndent);
 			treeListView1.OnKeyDownOutdent +=new System.EventHandler(treeListView1_OnKeyDownOutdent);
 			treeListView1.OnMouseRButtonClicked +=new System.EventHandler<ItemSelectedEvtArgs>(treeListView1_OnMouseRButtonClicked);
+			treeListView1.OnItemSelected +=new System.EventHandler<ItemSelectedEvtArgs>(treeListView1_OnItemSelected);
 		}
 
 		private void treeListView1_OnMouseRButtonClicked(object sender, ItemSelectedEvtArgs e)
@@ -605,8 +606,7 @@ namespace Jalvenor
 
 			DialogResult ret = DialogResult.Yes;
 			// The question about child tasks is asked only when a single item with children is
-			// selected. Any answer other than Yes, Cancel included, still runs the operation, but
-			// without the children.
+			// selected. Cancel aborts, while Yes and No run with or without the children.
 			if(items.Length == 1 && items[0].Have_Childs){
 				if( move){
 					ret = Common.ShowYesNoCancelMsg(this, Properties.Resources.MSGID_Q_MOVE_PLAN_TO_ACTUAL_CHILD);
@@ -615,7 +615,9 @@ namespace Jalvenor
 				}
 			}
 
-			treeListView1.Item_Plan_To_Actual(items,move,ret == DialogResult.Yes);
+			if( ret != DialogResult.Cancel){
+				treeListView1.Item_Plan_To_Actual(items,move,ret == DialogResult.Yes);
+			}
 		}
 
 		private void Disp_first_task_bar()
@@ -656,6 +658,9 @@ namespace Jalvenor
 			DialogResult ret = DialogResult.Yes;
 			if(items.Length == 1 && items[0].Have_Childs){
 				ret = Common.ShowYesNoCancelMsg(this, Properties.Resources.MSGID_Q_START_TASK_CHILD);
+			}
+			if( ret == DialogResult.Cancel){
+				return;
 			}
 
 			treeListView1.Item_Start_Actual(items, ret == DialogResult.Yes);
@@ -2174,9 +2179,7 @@ namespace Jalvenor
 
 		private void MID_MOVE_PLAN_TO_ACTUAL_Click(object sender, System.EventArgs e)
 		{
-			// This handler copies rather than moves: it passes false, as Copy Plan to Actual does
-			// in the context menu.
-			this.Plan_to_Actual(false);
+			this.Plan_to_Actual(true);
 		}
 
 		private void MID_EDIT_TASK_RESOURCE_Click(object sender, System.EventArgs e)
@@ -2447,7 +2450,7 @@ namespace Jalvenor
 			this.barChartView1.item_height = 20;
 			this.barChartView1.Item_Width = 0;
 			this.barChartView1.Location = new System.Drawing.Point(3, 18);
-			this.barChartView1.MilestoneLabel = MilestoneLabelMode.NONE;
+			this.barChartView1.MilestoneLabel = 0;
 			this.barChartView1.Name = "barChartView1";
 			this.barChartView1.Plan_bar_color = System.Drawing.Color.Blue;
 			this.barChartView1.Plan_Color_Type = TaskColorType.COMMON;
@@ -2462,7 +2465,7 @@ namespace Jalvenor
 			this.barChartView1.TabIndex = 0;
 			this.barChartView1.Task_Color_Type = TaskColorType.COMMON;
 			this.barChartView1.Task_HatchStyle = System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal;
-			this.barChartView1.TaskLabel = TaskLabelMode.NONE;
+			this.barChartView1.TaskLabel = 0;
 			this.barChartView1.TaskLayout = TaskLayout.LAYOUT2;
 			this.barChartView1.WeekEnd_Color = System.Drawing.Color.LightSalmon;
 			this.barChartView1.ZoomValue = 1F;
