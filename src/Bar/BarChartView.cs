@@ -612,9 +612,9 @@ namespace Jalvenor.Bar
                         }
                         else if (m_plan_color_type == TaskColorType.RESOURCE2)
                         {
-                            if (item.Resources1.Count == 1)
+                            if (item.Resources2.Count == 1)
                             {
-                                color = item.Resources1[0].Color;
+                                color = item.Resources2[0].Color;
                             }
 
                         }
@@ -695,9 +695,9 @@ namespace Jalvenor.Bar
                         }
                         else if (m_task_color_type == TaskColorType.RESOURCE2)
                         {
-                            if (item.Resources1.Count == 1)
+                            if (item.Resources2.Count == 1)
                             {
-                                color2 = item.Resources1[0].Color;
+                                color2 = item.Resources2[0].Color;
                             }
                         }
                         ts = item.from.Subtract(start);
@@ -982,7 +982,7 @@ namespace Jalvenor.Bar
                             log_string += String.Format("m_min_dt:{0}\r\n", m_min_dt.ToString());
                             m_max_dt = m_min_dt.AddYears(1);
                             log_string += String.Format("m_max_dt:{0}\r\n", m_max_dt.ToString());
-                            m_max_dt.AddDays((double)(- max_dt.Day));
+                            m_max_dt = m_max_dt.AddDays((double)(- max_dt.Day));
                             log_string += String.Format("m_max_dt:{0}\r\n", m_max_dt.ToString());
                         }
                     }
@@ -1713,9 +1713,9 @@ namespace Jalvenor.Bar
                         }
                         else if (m_plan_color_type == TaskColorType.RESOURCE2)
                         {
-                            if (item.Resources1.Count == 1)
+                            if (item.Resources2.Count == 1)
                             {
-                                color = item.Resources1[0].Color;
+                                color = item.Resources2[0].Color;
                             }
 
                         }
@@ -1783,9 +1783,9 @@ namespace Jalvenor.Bar
                         }
                         else if (m_task_color_type == TaskColorType.RESOURCE2)
                         {
-                            if (item.Resources1.Count == 1)
+                            if (item.Resources2.Count == 1)
                             {
-                                color2 = item.Resources1[0].Color;
+                                color2 = item.Resources2[0].Color;
                             }
                         }
                         ts = item.from.Subtract(start);
