@@ -194,6 +194,7 @@ namespace Jalvenor.Properties
         public static readonly string SID_UPDATE_NAME = "名称更新";
         public static readonly string SID_VERTICAL = "縦";
         public static readonly string SID_WEEKEND = "土日";
+        public static readonly string SID_WIDTH = "幅";
         public static readonly string SID_ZOOM = "拡大率";
 
       //----------------------------------
