@@ -373,5 +373,257 @@ namespace Jalvenor.Properties {
                 this["Snapshot_Color_Type"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Disp_Plan {
+            get {
+                return ((bool)(this["Disp_Plan"]));
+            }
+            set {
+                this["Disp_Plan"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("COMMON")]
+        public global::Jalvenor.TaskColorType Plan_Color_Type {
+            get {
+                return ((global::Jalvenor.TaskColorType)(this["Plan_Color_Type"]));
+            }
+            set {
+                this["Plan_Color_Type"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("BackwardDiagonal")]
+        public global::System.Drawing.Drawing2D.HatchStyle Task_HatchStyle {
+            get {
+                return ((global::System.Drawing.Drawing2D.HatchStyle)(this["Task_HatchStyle"]));
+            }
+            set {
+                this["Task_HatchStyle"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("DottedDiamond")]
+        public global::System.Drawing.Drawing2D.HatchStyle Plan_HatchStyle {
+            get {
+                return ((global::System.Drawing.Drawing2D.HatchStyle)(this["Plan_HatchStyle"]));
+            }
+            set {
+                this["Plan_HatchStyle"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("LAYOUT2")]
+        public global::Jalvenor.TaskLayout TaskLayout {
+            get {
+                return ((global::Jalvenor.TaskLayout)(this["TaskLayout"]));
+            }
+            set {
+                this["TaskLayout"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Blue")]
+        public global::System.Drawing.Color Plan_Summary_Line_Color {
+            get {
+                return ((global::System.Drawing.Color)(this["Plan_Summary_Line_Color"]));
+            }
+            set {
+                this["Plan_Summary_Line_Color"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Blue")]
+        public global::System.Drawing.Color Plan_Bar_Color {
+            get {
+                return ((global::System.Drawing.Color)(this["Plan_Bar_Color"]));
+            }
+            set {
+                this["Plan_Bar_Color"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool DispBarRecLine {
+            get {
+                return ((bool)(this["DispBarRecLine"]));
+            }
+            set {
+                this["DispBarRecLine"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Dash")]
+        public global::System.Drawing.Drawing2D.DashStyle BarRecLineType {
+            get {
+                return ((global::System.Drawing.Drawing2D.DashStyle)(this["BarRecLineType"]));
+            }
+            set {
+                this["BarRecLineType"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("LightGray")]
+        public global::System.Drawing.Color BarRecLineColor {
+            get {
+                return ((global::System.Drawing.Color)(this["BarRecLineColor"]));
+            }
+            set {
+                this["BarRecLineColor"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Solid")]
+        public global::System.Drawing.Drawing2D.DashStyle Summary_Line_Style {
+            get {
+                return ((global::System.Drawing.Drawing2D.DashStyle)(this["Summary_Line_Style"]));
+            }
+            set {
+                this["Summary_Line_Style"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Solid")]
+        public global::System.Drawing.Drawing2D.DashStyle Plan_Summary_Line_Style {
+            get {
+                return ((global::System.Drawing.Drawing2D.DashStyle)(this["Plan_Summary_Line_Style"]));
+            }
+            set {
+                this["Plan_Summary_Line_Style"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("LINE")]
+        public global::Jalvenor.BarType Actual_Bar_Type {
+            get {
+                return ((global::Jalvenor.BarType)(this["Actual_Bar_Type"]));
+            }
+            set {
+                this["Actual_Bar_Type"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Solid")]
+        public global::System.Drawing.Drawing2D.DashStyle Actual_Bar_Style {
+            get {
+                return ((global::System.Drawing.Drawing2D.DashStyle)(this["Actual_Bar_Style"]));
+            }
+            set {
+                this["Actual_Bar_Style"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public int Actual_Bar_Width {
+            get {
+                return ((int)(this["Actual_Bar_Width"]));
+            }
+            set {
+                this["Actual_Bar_Width"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public ushort TaskLabel {
+            get {
+                return ((ushort)(this["TaskLabel"]));
+            }
+            set {
+                this["TaskLabel"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public ushort MilestoneLabel {
+            get {
+                return ((ushort)(this["MilestoneLabel"]));
+            }
+            set {
+                this["MilestoneLabel"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool PrintHolidayLine {
+            get {
+                return ((bool)(this["PrintHolidayLine"]));
+            }
+            set {
+                this["PrintHolidayLine"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool List_Column_Width_Fixed {
+            get {
+                return ((bool)(this["List_Column_Width_Fixed"]));
+            }
+            set {
+                this["List_Column_Width_Fixed"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool DispWbsNo {
+            get {
+                return ((bool)(this["DispWbsNo"]));
+            }
+            set {
+                this["DispWbsNo"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("PNG")]
+        public string ExpImageExt {
+            get {
+                return ((string)(this["ExpImageExt"]));
+            }
+            set {
+                this["ExpImageExt"] = value;
+            }
+        }
     }
 }
