@@ -146,6 +146,7 @@ namespace Jalvenor.Properties
       //----------------------------------
         public static readonly string SID_ABOUT_PROJECT_HELPER = "Project Helper について";
         public static readonly string SID_ADD = "追加";
+        public static readonly string SID_BAR = "バー";
         public static readonly string SID_BACKGROUND = "背景";
         public static readonly string SID_BAR_COLOR = "バーの色";
         /// <summary>
@@ -155,22 +156,28 @@ namespace Jalvenor.Properties
         public static readonly string SID_BAR_COLOR1 = "{0}を優先";
         public static readonly string SID_BAR_COLOR2 = "{0}を優先";
         public static readonly string SID_BAR_COLOR3 = "共通";
+        public static readonly string SID_BAR_TYPE_LINE = "線";
+        public static readonly string SID_BAR_TYPE_RECT = "四角形";
         public static readonly string SID_CALENDAR_RANGE = "カレンダーの表示範囲";
         public static readonly string SID_CANCEL = "キャンセル";
+        public static readonly string SID_CLEAR_FILE_LIST = "最近使ったファイルの一覧をクリア";
         public static readonly string SID_CLOSE = "閉じる";
         public static readonly string SID_COLOR = "色";
         public static readonly string SID_DELETE = "削除";
         public static readonly string SID_DISP_PLAN = "予定を表示";
         public static readonly string SID_DISP_WEEK_END = "土日表示";
+        public static readonly string SID_DISP_WBS_NO = "WBS番号を表示";
         public static readonly string SID_DISPLAY_FONT = "画面用フォント";
         public static readonly string SID_EDIT_COLUMN = "項目編集";
         public static readonly string SID_ENABLE_DOUBLE_BUFFER = "ダブルバッファリング";
         public static readonly string SID_FIX_RANGE = "範囲を固定";
+        public static readonly string SID_FIX_COLUMN_WIDTH = "列幅を固定";
         public static readonly string SID_FONT = "フォント";
         public static readonly string SID_GENERAL = "一般";
         public static readonly string SID_HEADER = "ヘッダー";
         public static readonly string SID_HORIZONTAL = "横";
         public static readonly string SID_ITEM = "項目";
+        public static readonly string SID_MILESTONE_LABEL = "マイルストーンのラベル";
         public static readonly string SID_NEW_DOC_NAME = "新しいドキュメント";
         public static readonly string SID_OK = "OK";
         public static readonly string SID_OPEN = "開く";
@@ -188,6 +195,7 @@ namespace Jalvenor.Properties
         public static readonly string SID_START = "開始";
         public static readonly string SID_SUMMARY = "サマリ";
         public static readonly string SID_TASK = "タスク";
+        public static readonly string SID_TASK_LABEL = "タスクのラベル";
         public static readonly string SID_TASK_INFO = "タスク情報";
         public static readonly string SID_TO = "終了";
         public static readonly string SID_UPDATE = "更新";
