@@ -170,7 +170,9 @@ namespace Jalvenor.Properties
         public static readonly string SID_GENERAL = "一般";
         public static readonly string SID_HEADER = "ヘッダー";
         public static readonly string SID_HORIZONTAL = "横";
+        public static readonly string SID_INDEPENDENT_PROGRESS = "進捗を独立させる";
         public static readonly string SID_ITEM = "項目";
+        public static readonly string SID_MILESTONE = "マイルストーン";
         public static readonly string SID_NEW_DOC_NAME = "新しいドキュメント";
         public static readonly string SID_OK = "OK";
         public static readonly string SID_OPEN = "開く";
@@ -194,6 +196,7 @@ namespace Jalvenor.Properties
         public static readonly string SID_UPDATE_NAME = "名称更新";
         public static readonly string SID_VERTICAL = "縦";
         public static readonly string SID_WEEKEND = "土日";
+        public static readonly string SID_WITH_CHILDS = "子タスクも含む";
         public static readonly string SID_ZOOM = "拡大率";
 
       //----------------------------------
