@@ -176,7 +176,9 @@ namespace Jalvenor.Properties
         public static readonly string SID_GENERAL = "一般";
         public static readonly string SID_HEADER = "ヘッダー";
         public static readonly string SID_HORIZONTAL = "横";
+        public static readonly string SID_INDEPENDENT_PROGRESS = "進捗を独立させる";
         public static readonly string SID_ITEM = "項目";
+        public static readonly string SID_MILESTONE = "マイルストーン";
         public static readonly string SID_MILESTONE_LABEL = "マイルストーンのラベル";
         public static readonly string SID_NEW_DOC_NAME = "新しいドキュメント";
         public static readonly string SID_OK = "OK";
@@ -203,6 +205,7 @@ namespace Jalvenor.Properties
         public static readonly string SID_VERTICAL = "縦";
         public static readonly string SID_WEEKEND = "土日";
         public static readonly string SID_WIDTH = "幅";
+        public static readonly string SID_WITH_CHILDS = "子タスクも含む";
         public static readonly string SID_ZOOM = "拡大率";
 
       //----------------------------------
