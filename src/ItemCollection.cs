@@ -164,7 +164,7 @@ namespace Jalvenor
 			bool is_exec = false;
 			if (List.Count > min) {
 				Item item = (Item)List[List.Count - 1];
-				for (int i = 0; i < min && item != null; item = item.Before) {
+				for (int i = 0; i < min && item != null; item = item.Before, i++) {
 					if (item.Enabled) {
 						is_exec = true;
 						break;
@@ -178,7 +178,7 @@ namespace Jalvenor
 			if (is_exec) {
 				for (int i = 0; i < count; i++) {
 					Item item = new Item();
-					base.List.Add(item);
+					this.Add(item);
 					m_disp_count++;
 				}
 				FireOnChangeDispCount();
@@ -235,7 +235,6 @@ namespace Jalvenor
 				List.Remove(value);
 				this.regularization();
 				if (value.Disp) {
-					m_disp_count--;
 					FireOnChangeDispCount();
 				}
 			}

@@ -12,11 +12,11 @@ namespace Jalvenor.List
 		private Point m_bese_pos;
 		private Point m_end_pos;
 		private Point m_start_line_pos;
-		private MgnTable.Column m_column;
-		public MgnTable.Column Column { get { return m_column; } }
+		private Column m_column;
+		public Column Column { get { return m_column; } }
 
 		public void start( Control ctrl, int mousex, int mousey, int x,
-				int y, int height, Jalvenor.List.MgnTable.Column column )
+				int y, int height, Column column )
 		{
 			m_column = column; 
 			// Capture keeps mouse events coming while the pointer leaves the control.
@@ -81,4 +81,23 @@ namespace Jalvenor.List
 			return diff;
 		}
 	} 
+
+	/// <summary>
+	/// The guide line drawn while a column border is dragged.
+	/// </summary>
+	internal class Line
+	{
+		public Point Start { get; set; }
+		public Point End { get; set; }
+
+		public Line()
+		{
+		}
+
+		public Line(int x1, int y1, int x2, int y2)
+		{
+			Start = new Point(x1, y1);
+			End = new Point(x2, y2);
+		}
+	}
 }

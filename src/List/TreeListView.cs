@@ -1,0 +1,782 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Jalvenor.List
+{
+	/// <summary>
+	/// The task list beside the bar chart: a header two rows high (as the chart's month and day
+	/// rows) over one line per displayed row of the ItemCollection, starting at top_pos. Tree edits
+	/// go through ItemCollection's rules; every change sets Changed and raises OnListUpdated so the
+	/// chart redraws the same rows.
+	/// </summary>
+	public class TreeListView : UserControl
+	{
+		const int MIN_COLUMN_WIDTH = 8;
+
+		ItemCollection m_items = new ItemCollection(null);
+		ColumnCollection m_columns = new ColumnCollection();
+		bool m_changed;
+		int m_top_pos;
+		// 新規のときの空行数。書き込みがこの行数の内に来たら、同じ数を足す
+		int m_empty_rows = 100;
+		Item m_cur_item;
+		List<Item> m_selected = new List<Item>();
+
+		int m_item_height = 20;
+		bool m_redraw_flag = true;
+		bool m_disp_column_line = true;
+		bool m_column_width_fixed;
+		bool m_disp_wbs_no;
+		Color m_back_color = Color.WhiteSmoke;
+		Color m_grid_line_color = Color.LightGray;
+		Color m_header_color = Color.AliceBlue;
+		ListColorInfo m_color_info = new ListColorInfo();
+		ColumnWidthChangeMng m_width_mng = new ColumnWidthChangeMng();
+
+		public event EventHandler<ScrollEventArgs> OnvScrollChange;
+		public event EventHandler<ListUpdateEvtArgs> OnListUpdated;
+		public event EventHandler OnKeyDownIndent;
+		public event EventHandler OnKeyDownOutdent;
+		internal event EventHandler<ItemEvtArgs> OnItemProperty;
+		internal event EventHandler<ItemSelectedEvtArgs> OnItemSelected;
+		internal event EventHandler<ItemSelectedEvtArgs> OnMouseRButtonClicked;
+
+		public TreeListView()
+		{
+			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint
+				| ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+		}
+
+		#region Properties
+		public bool Changed {
+			get { return m_changed; }
+			set { m_changed = value; }
+		}
+		internal ItemCollection items {
+			get { return m_items; }
+		}
+		internal ColumnCollection Columns {
+			get { return m_columns; }
+		}
+		// 表示列の幅の合計
+		public int colWidths {
+			get {
+				int width = 0;
+				foreach (Column col in m_columns) {
+					width += col.Disp ? col.Width : 0;
+				}
+				return width;
+			}
+		}
+		public int top_pos {
+			get { return m_top_pos; }
+		}
+		internal Item draw_top_item {
+			get { return m_items.DispItem(m_top_pos); }
+		}
+		internal Item CurrentItem {
+			get { return m_cur_item; }
+		}
+		// 選択行 (リスト順)
+		internal Item[] SelectedItems {
+			get {
+				List<Item> list = new List<Item>();
+				foreach (Item item in m_items) {
+					if (m_selected.Contains(item)) {
+						list.Add(item);
+					}
+				}
+				return list.ToArray();
+			}
+		}
+		public int Item_Height {
+			set { m_item_height = value; fireVScrollChange(); }
+		}
+		public bool redraw_flag {
+			get { return m_redraw_flag; }
+			set { m_redraw_flag = value; reDraw(); }
+		}
+		public bool disp_column_line {
+			get { return m_disp_column_line; }
+			set { m_disp_column_line = value; reDraw(); }
+		}
+		public bool ColumnWidthFixed {
+			set { m_column_width_fixed = value; }
+		}
+		public bool DispWbsNo {
+			set { m_disp_wbs_no = value; reDraw(); }
+		}
+		public Color Back_Color {
+			set { m_back_color = value; reDraw(); }
+		}
+		public Color GridLineColor {
+			set { m_grid_line_color = value; reDraw(); }
+		}
+		public Color GridFocusedCurColor {
+			set { m_color_info.CurFocusedColor = value; reDraw(); }
+		}
+		public Color GridNoFocusedCurColor {
+			set { m_color_info.CurNoFocusedColor = value; reDraw(); }
+		}
+		public Color GridFocusedSelectedColor {
+			set { m_color_info.SelectedFocusedColor = value; reDraw(); }
+		}
+		public Color GridNoFocusedSelectedColor {
+			set { m_color_info.SelectedNoFocusedColor = value; reDraw(); }
+		}
+		public Color GridHeaderColor {
+			set { m_header_color = value; reDraw(); }
+		}
+		int header_height {
+			get { return m_item_height * 2; }
+		}
+		// 全体が見える行数
+		int disp_row_count {
+			get { return Math.Max(0, (ClientSize.Height - header_height) / m_item_height); }
+		}
+		#endregion
+
+		#region load / export
+		public void init()
+		{
+			Clear();
+		}
+
+		public void Clear()
+		{
+			m_columns = new ColumnCollection();
+			setItems(new ItemCollection(null));
+		}
+
+		// タスクの木を、深さ付きの平らな行へ
+		internal void load(Task root, ColumnCollection columns, MyCalender calender)
+		{
+			ItemCollection items = new ItemCollection(null);
+			addTasks(items, root, 0);
+			load(items, columns, calender);
+		}
+
+		internal bool load(ColumnCollection columns, MyCalender calender, int emptyRows)
+		{
+			m_empty_rows = emptyRows;
+			load(new ItemCollection(null), columns, calender);
+			return true;
+		}
+
+		internal bool export(out Task root)
+		{
+			m_items.export(out root);
+			return true;
+		}
+
+		static void addTasks(ItemCollection items, Task parent, int depth)
+		{
+			foreach (Task task in parent.Childs) {
+				Item item = new Item(task.Text);
+				item.Copy(task);
+				item.Depth = depth;
+				items.Add(item);
+				addTasks(items, task, depth + 1);
+			}
+		}
+
+		void load(ItemCollection items, ColumnCollection columns, MyCalender calender)
+		{
+			m_columns = columns;
+			items.Calender = calender;
+			items.AddEmptyItems(m_empty_rows, m_empty_rows);
+			items.regularization();
+			setItems(items);
+		}
+
+		void setItems(ItemCollection items)
+		{
+			m_items = items;
+			m_items.OnChangeDispCount += (sender, e) => fireVScrollChange();
+			m_items.OnItemChanged += (sender, e) => updated();
+			m_items.OnItemChecked += (sender, e) => updated();
+			m_changed = false;
+			m_top_pos = 0;
+			m_cur_item = null;
+			m_selected.Clear();
+			fireVScrollChange();
+			if (m_items.Count > 0) {
+				select(m_items[0], Keys.None);
+			}
+			fireListUpdated();
+		}
+		#endregion
+
+		#region Tree edits
+		internal bool SelectedItemInsert()
+		{
+			Item[] items = SelectedItems;
+			return insert(items[0], items.Length, m_items.getAttribute(items));
+		}
+
+		internal bool ItemInsert(Item item)
+		{
+			return insert(item, 1, m_items.getAttribute(item));
+		}
+
+		// 空行を at の上に count 行入れ、その先頭を現在行にする
+		bool insert(Item at, int count, uint attribute)
+		{
+			if ((attribute & ItemAttribute.CAN_INSERT) == 0) {
+				return false;
+			}
+			int index = m_items.IndexOf(at);
+			Item item = null;
+			for (int i = 0; i < count; i++) {
+				item = new Item();
+				m_items.Insert(index, item);
+			}
+			m_items.regularization();
+			select(item, Keys.None);
+			updated();
+			return true;
+		}
+
+		internal bool SelectedItemDelete()
+		{
+			Item[] items = SelectedItems;
+			return delete(items, m_items.getAttribute(items));
+		}
+
+		internal bool ItemDelete(Item item)
+		{
+			return delete(new Item[] { item }, m_items.getAttribute(item));
+		}
+
+		// 消した行の位置の行が現在行になる
+		bool delete(Item[] items, uint attribute)
+		{
+			if ((attribute & ItemAttribute.CAN_DELETE) == 0) {
+				return false;
+			}
+			int index = m_items.DispIndex(items[0]);
+			foreach (Item item in items) {
+				m_items.Remove(item);
+			}
+			m_cur_item = null;
+			m_selected.Clear();
+			updated();
+			select(m_items.DispItem(Math.Min(index, m_items.DispCount - 1)), Keys.None);
+			return true;
+		}
+
+		internal bool SelectedItemIndent()
+		{
+			return indent(SelectedItems, true, ItemAttribute.CAN_INDENT);
+		}
+
+		internal bool SelectedItemOutdent()
+		{
+			return indent(SelectedItems, false, ItemAttribute.CAN_OUTDENT);
+		}
+
+		bool indent(Item[] items, bool value, uint flag)
+		{
+			if ((m_items.getAttribute(items) & flag) == 0) {
+				return false;
+			}
+			m_items.Indent(items, value);
+			updated();
+			return true;
+		}
+
+		// 子を連れてインデント
+		internal bool Indent(Item item)
+		{
+			return indent(item, true, ItemAttribute.CAN_INDENT);
+		}
+
+		internal bool Outdent(Item item)
+		{
+			return indent(item, false, ItemAttribute.CAN_OUTDENT);
+		}
+
+		bool indent(Item item, bool value, uint flag)
+		{
+			if ((m_items.getAttribute(item) & flag) == 0) {
+				return false;
+			}
+			m_items.Indent(item, value);
+			updated();
+			return true;
+		}
+
+		// プロパティ画面の値 (item.updateitem) を反映
+		internal bool UpdateItem(Item item)
+		{
+			if (item.updateitem == null) {
+				return false;
+			}
+			m_items.UpdateItem(item);
+			updated();
+			return true;
+		}
+
+		// バーチャートでバーを動かしたとき
+		internal void UpdateItemPeriod(Item item, DateTime from, DateTime to)
+		{
+			item.from = from;
+			item.to = to;
+			m_items.regularization();
+			updated();
+		}
+
+		internal void UpdateItemPlan(Item item, DateTime from, DateTime to)
+		{
+			item.plan_from = from;
+			item.plan_to = to;
+			m_items.regularization();
+			updated();
+		}
+
+		internal void Item_Move_Period(Item item, int days, bool plan, bool actual, bool child)
+		{
+			m_items.movePeriod(item, days, plan, actual, child);
+			updated();
+		}
+
+		internal void Item_Move_Period(Item[] items, int days, bool plan, bool actual)
+		{
+			m_items.movePeriod(items, days, plan, actual);
+			updated();
+		}
+
+		internal void Item_Plan_To_Actual(Item[] items, bool move, bool child)
+		{
+			m_items.PlantoActual(items, move, child);
+			updated();
+		}
+
+		internal void Item_Start_Actual(Item[] items, bool child)
+		{
+			m_items.StartActual(items, child);
+			updated();
+		}
+
+		internal void Item_Priod_Clear(Item item, bool child)
+		{
+			m_items.clearPeriod(item, child);
+			updated();
+		}
+
+		internal void Item_Plan_Clear(Item item, bool child)
+		{
+			m_items.clearPlan(item, child);
+			updated();
+		}
+
+		// 休日が変わったので日数を計算し直す
+		public void UpdateCalendar()
+		{
+			m_items.regularization();
+			updated();
+		}
+
+		// 行か値が変わった後
+		void updated()
+		{
+			m_changed = true;
+			m_items.AddEmptyItems(m_empty_rows, m_empty_rows);
+			fireItemSelected();
+			fireListUpdated();
+			reDraw();
+		}
+		#endregion
+
+		#region Selection / scroll
+		internal void select_item(Item item)
+		{
+			select(item, Keys.None);
+		}
+
+		// Shift は現在行からの範囲、Ctrl は選択に足す
+		void select(Item item, Keys modifiers)
+		{
+			if ((modifiers & Keys.Shift) != 0 && m_cur_item != null) {
+				int from = m_items.DispIndex(m_cur_item);
+				int to = m_items.DispIndex(item);
+				m_selected.Clear();
+				for (int i = Math.Min(from, to); i <= Math.Max(from, to); i++) {
+					m_selected.Add(m_items.DispItem(i));
+				}
+			}
+			else {
+				if ((modifiers & Keys.Control) == 0) {
+					m_selected.Clear();
+				}
+				if (!m_selected.Contains(item)) {
+					m_selected.Add(item);
+				}
+				m_cur_item = item;
+			}
+			ensureVisible(item);
+			fireItemSelected();
+			reDraw();
+		}
+
+		void ensureVisible(Item item)
+		{
+			int index = m_items.DispIndex(item);
+			int top = m_top_pos;
+			if (index < top) {
+				top = index;
+			}
+			else if (index >= top + Math.Max(1, disp_row_count)) {
+				top = index - Math.Max(1, disp_row_count) + 1;
+			}
+			if (top != m_top_pos) {
+				m_top_pos = top;
+				fireVScrollChange();
+			}
+		}
+
+		public void changeVscrollPos(int value)
+		{
+			m_top_pos = value;
+			reDraw();
+		}
+
+		// 表示行数か画面の大きさが変わったとき
+		void fireVScrollChange()
+		{
+			int max = m_items.DispCount;
+			m_top_pos = Math.Max(0, Math.Min(m_top_pos, max - 1));
+			if (OnvScrollChange != null) {
+				OnvScrollChange(this, new ScrollEventArgs(max, m_top_pos, disp_row_count));
+			}
+			reDraw();
+		}
+
+		void fireItemSelected()
+		{
+			if (m_cur_item != null && OnItemSelected != null) {
+				OnItemSelected(this, new ItemSelectedEvtArgs(m_cur_item, m_items.getAttribute(m_cur_item)));
+			}
+		}
+
+		void fireListUpdated()
+		{
+			if (OnListUpdated != null) {
+				OnListUpdated(this, new ListUpdateEvtArgs(ClientRectangle));
+			}
+		}
+
+		void reDraw()
+		{
+			if (m_redraw_flag) {
+				Invalidate();
+			}
+		}
+		#endregion
+
+		#region Mouse / Key
+		Item itemAt(int y)
+		{
+			return (y < header_height) ? null : m_items.DispItem(m_top_pos + (y - header_height) / m_item_height);
+		}
+
+		// x を含む表示列と、その左端
+		Column columnAt(int x, out int left)
+		{
+			left = 0;
+			foreach (Column col in m_columns) {
+				if (col.Disp) {
+					if (x < left + col.Width) {
+						return col;
+					}
+					left += col.Width;
+				}
+			}
+			return null;
+		}
+
+		// 右の境界線が x の近くにある表示列と、その境界線
+		Column borderColumn(int x, out int right)
+		{
+			right = 0;
+			foreach (Column col in m_columns) {
+				if (col.Disp) {
+					right += col.Width;
+					if (Math.Abs(x - right) <= 3) {
+						return col;
+					}
+				}
+			}
+			return null;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			Focus();
+			int x;
+			if (e.Y < header_height) {
+				Column border = borderColumn(e.X, out x);
+				if (e.Button == MouseButtons.Left && border != null && !m_column_width_fixed) {
+					m_width_mng.start(this, e.X, e.Y, x, 0, ClientSize.Height, border);
+				}
+				return;
+			}
+			Item item = itemAt(e.Y);
+			if (item == null) {
+				return;
+			}
+			if (e.Button == MouseButtons.Right) {
+				// 選択範囲の中なら範囲はそのままで現在行だけ移す
+				select(item, m_selected.Contains(item) ? Keys.Control : Keys.None);
+				if (OnMouseRButtonClicked != null) {
+					OnMouseRButtonClicked(this, new ItemSelectedEvtArgs(item, m_items.getAttribute(item), e.X, e.Y));
+				}
+				return;
+			}
+			if (e.Button != MouseButtons.Left) {
+				return;
+			}
+			select(item, ModifierKeys);
+
+			// チェックボックスと +/- の箱 (セル内の編集もクリックされたセルからここで始める)
+			Column col = columnAt(e.X, out x);
+			if (col == null || !item.Enabled) {
+				return;
+			}
+			if (col.Type == ColumnType.CHECKED) {
+				item.Check(item.progress != 100);
+			}
+			else if (col.Type == ColumnType.TEXT && item.Have_Childs && e.X < x + (item.Depth + 1) * m_item_height) {
+				item.Expand(!item.Expanded);
+				fireListUpdated();
+			}
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			int x;
+			if (m_width_mng.IsChanging) {
+				m_width_mng.doing(this, e.X, e.Y);
+			}
+			else {
+				bool on_border = !m_column_width_fixed && e.Y < header_height && borderColumn(e.X, out x) != null;
+				Cursor = on_border ? Cursors.VSplit : Cursors.Default;
+			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if (m_width_mng.IsChanging) {
+				Point diff = m_width_mng.end(this, e.X, e.Y);
+				m_width_mng.Column.Width = Math.Max(MIN_COLUMN_WIDTH, m_width_mng.Column.Width + diff.X);
+				reDraw();
+			}
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			Item item = itemAt(e.Y);
+			if (item != null && e.Button == MouseButtons.Left && OnItemProperty != null) {
+				OnItemProperty(this, new ItemEvtArgs(item));
+			}
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			Keys key = keyData & Keys.KeyCode;
+			return key == Keys.Tab || key == Keys.Up || key == Keys.Down || base.IsInputKey(keyData);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.Tab) {
+				EventHandler handler = e.Shift ? OnKeyDownOutdent : OnKeyDownIndent;
+				if (handler != null) {
+					handler(this, EventArgs.Empty);
+				}
+			}
+			else if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && m_cur_item != null) {
+				Item item = (e.KeyCode == Keys.Up) ? m_items.BeforeDispItem(m_cur_item) : m_items.NextDispItem(m_cur_item);
+				if (item != null) {
+					select(item, Keys.None);
+				}
+			}
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			fireVScrollChange();
+		}
+
+		protected override void OnEnter(EventArgs e)
+		{
+			base.OnEnter(e);
+			reDraw();
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave(e);
+			reDraw();
+		}
+		#endregion
+
+		#region Drawing
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			Graphics g = e.Graphics;
+			int width = colWidths;
+			g.Clear(m_back_color);
+			drawHeader(g, Font, 0, 0, header_height);
+			using (Pen pen = new Pen(m_grid_line_color)) {
+				Item item = draw_top_item;
+				for (int top = header_height; top < ClientSize.Height; top += m_item_height) {
+					if (item != null) {
+						drawRow(g, Font, item, 0, top, m_item_height);
+						item = m_items.NextDispItem(item);
+					}
+					g.DrawLine(pen, 0, top + m_item_height - 1, width, top + m_item_height - 1);
+				}
+				if (m_disp_column_line) {
+					int x = 0;
+					foreach (Column col in m_columns) {
+						x += col.Disp ? col.Width : 0;
+						if (col.Disp) {
+							g.DrawLine(pen, x - 1, header_height, x - 1, ClientSize.Height);
+						}
+					}
+				}
+			}
+		}
+
+		void drawHeader(Graphics g, Font font, int left, int top, int height)
+		{
+			using (Brush brush = new SolidBrush(m_header_color))
+			using (Pen pen = new Pen(m_grid_line_color))
+			using (StringFormat format = cellFormat(TextAlign.CENTER)) {
+				g.FillRectangle(brush, left, top, colWidths, height);
+				foreach (Column col in m_columns) {
+					if (col.Disp) {
+						g.DrawString(col.Text, font, SystemBrushes.ControlText, new Rectangle(left, top, col.Width, height), format);
+						g.DrawRectangle(pen, left, top, col.Width - 1, height - 1);
+						left += col.Width;
+					}
+				}
+			}
+		}
+
+		void drawRow(Graphics g, Font font, Item item, int left, int top, int height)
+		{
+			SelectedType type = selectedType(item);
+			Brush brush = m_color_info.getBkBrush(type);
+			if (brush != null) {
+				g.FillRectangle(brush, left, top, colWidths, height);
+			}
+			Brush fore = m_color_info.getFontBrush(type, SystemBrushes.WindowText);
+			int x = left;
+			foreach (Column col in m_columns) {
+				if (!col.Disp) {
+					continue;
+				}
+				Rectangle cell = new Rectangle(x, top, col.Width, height);
+				x += col.Width;
+				if (!item.Enabled) {
+					continue;
+				}
+				if (col.Type == ColumnType.CHECKED) {
+					int size = Math.Min(height - 4, 13);
+					ControlPaint.DrawCheckBox(g, cell.Left + (cell.Width - size) / 2, top + (height - size) / 2, size, size,
+						(item.progress == 100) ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+					continue;
+				}
+				if (col.Type == ColumnType.TEXT) {
+					// 深さ分ずらし、子のある行には +/- の箱 (Expanded は折りたたみ中で +)
+					int cx = cell.Left + item.Depth * height + height / 2;
+					int cy = top + height / 2;
+					if (item.Have_Childs) {
+						g.DrawRectangle(Pens.Gray, cx - 4, cy - 4, 8, 8);
+						g.DrawLine(Pens.Black, cx - 2, cy, cx + 2, cy);
+						if (item.Expanded) {
+							g.DrawLine(Pens.Black, cx, cy - 2, cx, cy + 2);
+						}
+					}
+					cell = Rectangle.FromLTRB(cx + height / 2, top, cell.Right, cell.Bottom);
+				}
+				cell.Inflate(-2, 0);
+				using (StringFormat format = cellFormat(col.TextAlign)) {
+					g.DrawString(cellText(item, col), font, fore, cell, format);
+				}
+			}
+			Pen pen = m_color_info.getCurPen(type);
+			if (pen != null) {
+				g.DrawRectangle(pen, left, top, colWidths - 1, height - 2);
+			}
+		}
+
+		SelectedType selectedType(Item item)
+		{
+			bool focused = ContainsFocus;
+			if (item == m_cur_item) {
+				return focused ? SelectedType.SELECTED_CUR_FOCUSED : SelectedType.SELECTED_CUR_NO_FOCUSED;
+			}
+			if (m_selected.Contains(item)) {
+				return focused ? SelectedType.SELECTED_FOCUSED : SelectedType.SELECTED_NO_FOCUSED;
+			}
+			return SelectedType.NONE;
+		}
+
+		static StringFormat cellFormat(TextAlign align)
+		{
+			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
+			// TextAlign の LEFT, CENTER, RIGHT は Near, Center, Far と同じ並び
+			format.Alignment = (StringAlignment)align;
+			format.LineAlignment = StringAlignment.Center;
+			format.Trimming = StringTrimming.EllipsisCharacter;
+			return format;
+		}
+
+		// セルに表示する文字列 (空行は空)
+		string cellText(Item item, Column col)
+		{
+			if (!item.Enabled) {
+				return "";
+			}
+			switch (col.Type) {
+			case ColumnType.NO: return m_disp_wbs_no ? item.WbsNo : item.No.ToString();
+			case ColumnType.TEXT: return item.Text;
+			case ColumnType.FROM: return dateText(item.from);
+			case ColumnType.TO: return dateText(item.to);
+			case ColumnType.PLAN_FROM: return dateText(item.plan_from);
+			case ColumnType.PLAN_TO: return dateText(item.plan_to);
+			case ColumnType.PROGRESS: return item.progress.ToString();
+			case ColumnType.RESOURCE1: return item.Res1Text;
+			case ColumnType.RESOURCE2: return item.Res2Text;
+			case ColumnType.NUMBER1: return numberText(item.Number1, col.NumberFormat);
+			case ColumnType.NUMBER2: return numberText(item.Number2, col.NumberFormat);
+			case ColumnType.DAYS: return (item.Days == 0) ? "" : item.Days.ToString();
+			case ColumnType.MEMO: return item.Memo;
+			}
+			return "";
+		}
+
+		static string dateText(DateTime dt)
+		{
+			return Task.IsEmptyDate(dt) ? "" : dt.ToShortDateString();
+		}
+
+		// Column の書式は、コンストラクタの "{0}" か Scale の "0.00;-0.00;0.00" の形
+		static string numberText(decimal value, string format)
+		{
+			return format.Contains("{0}") ? string.Format(format, value) : value.ToString(format);
+		}
+		#endregion
+	}
+}
