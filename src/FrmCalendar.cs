@@ -145,9 +145,13 @@ namespace Jalvenor
             result = dlg.ShowDialog();
             if (result == DialogResult.OK)
             {
-                // Saves the calendar object passed to ShowDialog; days picked in the view reach
-                // that object only when the dialog closes with OK.
-                m_calender.save(dlg.FileName);
+                // Saves the days picked in the view, as OK would leave them in the calendar.
+                MyCalender calender = new MyCalender();
+                foreach (DateTime dt in calendarView1.SelectedDateTimes)
+                {
+                    calender.addHoliday(dt);
+                }
+                calender.save(dlg.FileName);
             }
         }
     }
