@@ -1,7 +1,8 @@
 /*
- * Stand-in, on Linux, for the Windows KERNEL32/user32 functions the program calls:
+ * Stand-in, on Linux, for the Windows KERNEL32/user32/gdi32 functions the program calls:
  * the INI profile functions that read and write the .cal holiday files (src/MyCalender.cs,
- * src/Cmn/Common.cs) and GetKeyState (src/Cmn/CalendarView.cs). src/Jalvenor.csproj builds
+ * src/Cmn/Common.cs), GetKeyState (src/Cmn/CalendarView.cs) and GetDeviceCaps
+ * (src/Print/Print.cs). src/Jalvenor.csproj builds
  * it with gcc into libwinapi.so beside Jalvenor.dll; src/App.config maps the DLL names to it
  * for Mono. Strings come in as Mono passes them (UTF-8 char*).
  */
@@ -201,4 +202,21 @@ short GetKeyState(int vk)
 	l = code(dpy, 0xffe1); /* XK_Shift_L */
 	r = code(dpy, 0xffe2); /* XK_Shift_R */
 	return ((keys[l / 8] >> (l % 8)) & 1) || ((keys[r / 8] >> (r % 8)) & 1) ? (short)0x8000 : 0;
+}
+
+/* gdi32 GetDeviceCaps (src/Print/Print.cs) for the stand-in printer of the README, the cups-pdf
+ * queue: an A4 page at its 300 dpi, with no unprintable margin. */
+int GetDeviceCaps(void *hdc, int index)
+{
+	switch (index) {
+	case 8:		/* HORZRES */
+		return 2480;
+	case 10:	/* VERTRES */
+		return 3508;
+	case 88:	/* LOGPIXELSX */
+	case 90:	/* LOGPIXELSY */
+		return 300;
+	default:	/* PHYSICALOFFSETX, PHYSICALOFFSETY */
+		return 0;
+	}
 }
