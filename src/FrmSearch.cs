@@ -123,10 +123,10 @@ namespace Jalvenor
             }
             ComboItem com       = (ComboItem)comboBox1.SelectedItem;
 
-            // items processing
+            // items processing (displayed rows, i is the display index)
             for (int i = m_index + 1; i < m_items.DispCount; i++)
             {
-                Item item   = m_items[i];
+                Item item   = m_items.DispItem(i);
                 string smap = m_prjlist.getItemValue(item, com.column);
                 // A missing value counts as a match only for an empty text. Contains is ordinal
                 // and case-sensitive.

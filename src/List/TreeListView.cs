@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Jalvenor.TextCtrl;
 
 namespace Jalvenor.List
 {
@@ -14,6 +15,10 @@ namespace Jalvenor.List
 	public class TreeListView : UserControl
 	{
 		const int MIN_COLUMN_WIDTH = 8;
+		// 数値セルの桁数 (符号と小数点を含む、FrmItemEx と同じ)
+		const int NUMBER_SIZE = 15;
+		// クリップボードの形式 (中身は選択行の ItemBox)
+		static readonly string CLIPBOARD_FORMAT = typeof(ItemBox).FullName;
 
 		ItemCollection m_items = new ItemCollection(null);
 		ColumnCollection m_columns = new ColumnCollection();
@@ -35,6 +40,13 @@ namespace Jalvenor.List
 		ListColorInfo m_color_info = new ListColorInfo();
 		ColumnWidthChangeMng m_width_mng = new ColumnWidthChangeMng();
 
+		// セル内の編集: 最後にクリックされた列と、編集中のセル
+		Column m_cur_col;
+		TextBox m_edit_box = new TextBox();
+		Item m_edit_item;
+		Column m_edit_col;
+		string m_edit_text;
+
 		public event EventHandler<ScrollEventArgs> OnvScrollChange;
 		public event EventHandler<ListUpdateEvtArgs> OnListUpdated;
 		public event EventHandler OnKeyDownIndent;
@@ -47,6 +59,8 @@ namespace Jalvenor.List
 		{
 			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint
 				| ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+			m_edit_box.KeyDown += editBox_KeyDown;
+			m_edit_box.Leave += (sender, e) => endEdit(true);
 		}
 
 		#region Properties
@@ -62,13 +76,7 @@ namespace Jalvenor.List
 		}
 		// 表示列の幅の合計
 		public int colWidths {
-			get {
-				int width = 0;
-				foreach (Column col in m_columns) {
-					width += col.Disp ? col.Width : 0;
-				}
-				return width;
-			}
+			get { return dispWidth(m_item_height); }
 		}
 		public int top_pos {
 			get { return m_top_pos; }
@@ -193,6 +201,7 @@ namespace Jalvenor.List
 
 		void setItems(ItemCollection items)
 		{
+			endEdit(false);
 			m_items = items;
 			m_items.OnChangeDispCount += (sender, e) => fireVScrollChange();
 			m_items.OnItemChanged += (sender, e) => updated();
@@ -200,6 +209,7 @@ namespace Jalvenor.List
 			m_changed = false;
 			m_top_pos = 0;
 			m_cur_item = null;
+			m_cur_col = null;
 			m_selected.Clear();
 			fireVScrollChange();
 			if (m_items.Count > 0) {
@@ -382,11 +392,248 @@ namespace Jalvenor.List
 		// 行か値が変わった後
 		void updated()
 		{
+			endEdit(true);
 			m_changed = true;
 			m_items.AddEmptyItems(m_empty_rows, m_empty_rows);
 			fireItemSelected();
 			fireListUpdated();
 			reDraw();
+		}
+		#endregion
+
+		#region Cell edit
+		// 打ち込める列の値の型 (打ち込めない列は 0)
+		static TextType textType(ColumnType type)
+		{
+			switch (type) {
+			case ColumnType.TEXT:
+			case ColumnType.MEMO:
+				return TextType.STRING;
+			case ColumnType.FROM:
+			case ColumnType.TO:
+			case ColumnType.PLAN_FROM:
+			case ColumnType.PLAN_TO:
+				return TextType.DATE;
+			case ColumnType.PROGRESS:
+			case ColumnType.NUMBER1:
+			case ColumnType.NUMBER2:
+				return TextType.NUMERIC;
+			}
+			return 0;
+		}
+
+		// 現在行の col のセルの上に TextBox を出す。text は打ち始めの文字 (null ならセルの値)
+		void beginEdit(Column col, string text)
+		{
+			TextType type = (col == null) ? 0 : textType(col.Type);
+			if (m_cur_item == null || type == 0 || !col.Disp || (text != null && !CheckPaste.checkPaste(type, text))) {
+				return;
+			}
+			ensureVisible(m_cur_item);
+			// TEXT 列は深さと +/- の箱の分だけ右から
+			int indent = (col.Type == ColumnType.TEXT) ? (m_cur_item.Depth + 1) * m_item_height : 0;
+			int left = indent;
+			foreach (Column c in m_columns) {
+				if (c == col) {
+					break;
+				}
+				left += c.Disp ? c.Width : 0;
+			}
+			m_edit_item = m_cur_item;
+			m_edit_col = col;
+			m_edit_text = editText(m_cur_item, col) ?? "";
+			m_edit_box.Font = Font;
+			m_edit_box.Text = text ?? m_edit_text;
+			m_edit_box.Bounds = new Rectangle(left, header_height + (m_items.DispIndex(m_cur_item) - m_top_pos) * m_item_height,
+				col.Width - indent, m_item_height);
+			// 編集中だけ子にする (隠すだけでは、Mono ではリストへのフォーカスがこの箱へ行く)
+			Controls.Add(m_edit_box);
+			m_edit_box.Focus();
+			m_edit_box.Select((text == null) ? 0 : m_edit_box.Text.Length, (text == null) ? m_edit_box.Text.Length : 0);
+		}
+
+		// 編集を始めるときの値 (日付は yyyy/MM/dd、数値は列の小数桁で)
+		string editText(Item item, Column col)
+		{
+			if (!item.Enabled || textType(col.Type) == TextType.STRING || col.Type == ColumnType.PROGRESS) {
+				return cellText(item, col);
+			}
+			if (col.Type == ColumnType.NUMBER1 || col.Type == ColumnType.NUMBER2) {
+				return ConvertValue.object_to_string((col.Type == ColumnType.NUMBER1) ? item.Number1 : item.Number2,
+					TextType.NUMERIC, NUMBER_SIZE, col.Scale);
+			}
+			DateTime dt = (col.Type == ColumnType.FROM) ? item.from : (col.Type == ColumnType.TO) ? item.to
+				: (col.Type == ColumnType.PLAN_FROM) ? item.plan_from : item.plan_to;
+			return Task.IsEmptyDate(dt) ? "" : ConvertValue.object_to_string(dt, TextType.DATE, 0, 0);
+		}
+
+		// Enter と Esc で終わる。打鍵と Ctrl+V の貼り付けは TextCtrl の規則で調べる
+		void editBox_KeyDown(object sender, KeyEventArgs e)
+		{
+			TextType type = textType(m_edit_col.Type);
+			if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) {
+				e.SuppressKeyPress = true;
+				endEdit(e.KeyCode == Keys.Enter);
+			}
+			else if (e.KeyData == (Keys.Control | Keys.V)) {
+				e.SuppressKeyPress = !CheckPaste.checkPaste(type, Clipboard.GetText());
+			}
+			else {
+				e.SuppressKeyPress = CheckKeyDown.check_OnKeyDown(true, type, e);
+			}
+		}
+
+		// 打ち込んだ値を、プロパティ画面と同じく UpdateItem で行へ (空行は有効になり番号が振られる)。
+		// 変わらない値と、変換できない値 (範囲外の進捗も) は捨て、セルは元の値のまま
+		void endEdit(bool commit)
+		{
+			Item item = m_edit_item;
+			if (item == null) {
+				return;
+			}
+			m_edit_item = null;
+			bool focused = m_edit_box.Focused;
+			Controls.Remove(m_edit_box);
+			if (focused) {
+				Focus();
+			}
+			string text = m_edit_box.Text;
+			Column col = m_edit_col;
+			TextType type = textType(col.Type);
+			object value = (type == TextType.DATE) ? (object)Task.EMPTY_DATE : (type == TextType.NUMERIC) ? (object)0m : text;
+			if (!commit || text == m_edit_text) {
+				return;
+			}
+			if (text.Length > 0 && type != TextType.STRING) {
+				bool progress = col.Type == ColumnType.PROGRESS;
+				if (!CheckString.checkString(text, type, NUMBER_SIZE, col.Scale, progress ? "100" : null, progress ? "0" : null)) {
+					return;
+				}
+				value = ConvertValue.string_to_object(text, type, NUMBER_SIZE, col.Scale);
+			}
+			Task task = new Task(item);
+			switch (col.Type) {
+			case ColumnType.TEXT: task.Text = text; break;
+			case ColumnType.MEMO: task.Memo = text; break;
+			case ColumnType.FROM: task.from = (DateTime)value; break;
+			case ColumnType.TO: task.to = (DateTime)value; break;
+			case ColumnType.PLAN_FROM: task.plan_from = (DateTime)value; break;
+			case ColumnType.PLAN_TO: task.plan_to = (DateTime)value; break;
+			case ColumnType.PROGRESS: task.progress = (int)(decimal)value; break;
+			case ColumnType.NUMBER1: task.Number1 = (decimal)value; break;
+			case ColumnType.NUMBER2: task.Number2 = (decimal)value; break;
+			}
+			item.updateitem = task;
+			UpdateItem(item);
+		}
+		#endregion
+
+		#region Clipboard
+		// 選択行 (空行は除く) を深さごと ItemBox に入れてクリップボードへ
+		internal bool Copy()
+		{
+			ItemBox box = new ItemBox();
+			foreach (Item item in SelectedItems) {
+				if (item.Enabled) {
+					box.Items.Add(item);
+				}
+			}
+			if (box.Items.Count == 0) {
+				return false;
+			}
+			Clipboard.SetDataObject(new DataObject(CLIPBOARD_FORMAT, box), true);
+			return true;
+		}
+
+		// 削除できる選択だけをコピーして削除
+		internal bool Cut()
+		{
+			Item[] items = SelectedItems;
+			uint attribute = m_items.getAttribute(items);
+			return (attribute & ItemAttribute.CAN_DELETE) != 0 && Copy() && delete(items, attribute);
+		}
+
+		internal bool IsPastData()
+		{
+			return Clipboard.ContainsData(CLIPBOARD_FORMAT);
+		}
+
+		// 現在行の上へ新しい ID で挿入する。深さは現在行 (空行なら上の行) からの相対で、上の行より
+		// 二段以上深くはしない。担当は文字列で文書の一覧から引く (無ければ一覧に足す)
+		internal bool Past(ResourceCollection res1, ResourceCollection res2)
+		{
+			ItemBox box = Clipboard.GetData(CLIPBOARD_FORMAT) as ItemBox;
+			if (box == null || box.Items.Count == 0 || m_cur_item == null) {
+				return false;
+			}
+			int max = 0;
+			for (Item before = m_cur_item.Before; before != null; before = before.Before) {
+				if (before.Enabled) {
+					max = before.Depth + 1;
+					break;
+				}
+			}
+			int min = int.MaxValue;
+			foreach (Item src in box.Items) {
+				min = Math.Min(min, src.Depth);
+			}
+			int depth = m_cur_item.Enabled ? m_cur_item.Depth : Math.Max(0, max - 1);
+			int index = m_items.IndexOf(m_cur_item);
+			Item first = null;
+			foreach (Item src in box.Items) {
+				Item item = new Item("");
+				item.Copy(src);
+				item.Id = Guid.NewGuid().ToString();
+				item.Resources1 = resources(src.Resources1, res1);
+				item.Resources2 = resources(src.Resources2, res2);
+				item.Depth = Math.Min(depth + src.Depth - min, max);
+				max = item.Depth + 1;
+				m_items.Insert(index++, item);
+				first = first ?? item;
+			}
+			m_items.regularization();
+			select(first, Keys.None);
+			updated();
+			return true;
+		}
+
+		static List<ResourceItem> resources(List<ResourceItem> list, ResourceCollection res)
+		{
+			List<ResourceItem> ret = new List<ResourceItem>();
+			foreach (ResourceItem item in list) {
+				ret.Add(res.fromText(item.Text));
+			}
+			return ret;
+		}
+		#endregion
+
+		#region Search / Print
+		// 検索画面用: セルに表示している文字列
+		internal string getItemValue(Item item, Column col)
+		{
+			return cellText(item, col);
+		}
+
+		// 紙の上の表示列の幅 (行の高さを印刷フォントで測り、画面の行の高さとの比で)
+		public int getColDispableWidth(Graphics g, Font font)
+		{
+			return dispWidth(Cmn.Common.cal_item_size(g, font).Height);
+		}
+
+		// ページ数 (BarChartView.print と同じく、見出し二行を除いた行数で有効な表示行を割る)
+		public int get_print_page_count(int pageHeight, int itemHeight)
+		{
+			int rows = (pageHeight - itemHeight * 2) / itemHeight;
+			return Math.Max(1, (m_items.get_enabled_count() + rows - 1) / rows);
+		}
+
+		// 縦 pageY ページ目の行。横のページ (pageX) はどれも同じ行
+		public void print(Graphics g, Rectangle clientrect, Font font, int itemWidth, int itemHeight, int pageX, int pageY)
+		{
+			int rows = (clientrect.Height - itemHeight * 2) / itemHeight;
+			int count = Math.Max(0, Math.Min(rows, m_items.get_enabled_count() - rows * pageY));
+			drawList(g, font, clientrect.Left, clientrect.Top, itemHeight, clientrect.Top + itemHeight * (2 + count),
+				m_items.EbabledDispItem(rows * pageY), true);
 		}
 		#endregion
 
@@ -439,6 +686,7 @@ namespace Jalvenor.List
 
 		public void changeVscrollPos(int value)
 		{
+			endEdit(true);
 			m_top_pos = value;
 			reDraw();
 		}
@@ -539,19 +787,26 @@ namespace Jalvenor.List
 			if (e.Button != MouseButtons.Left) {
 				return;
 			}
+			bool current = item == m_cur_item && ModifierKeys == Keys.None && e.Clicks == 1;
 			select(item, ModifierKeys);
 
-			// チェックボックスと +/- の箱 (セル内の編集もクリックされたセルからここで始める)
+			// チェックボックスと +/- の箱、ほかは現在行のセルならセル内の編集
 			Column col = columnAt(e.X, out x);
-			if (col == null || !item.Enabled) {
+			if (col == null) {
 				return;
 			}
+			m_cur_col = col;
 			if (col.Type == ColumnType.CHECKED) {
-				item.Check(item.progress != 100);
+				if (item.Enabled) {
+					item.Check(item.progress != 100);
+				}
 			}
 			else if (col.Type == ColumnType.TEXT && item.Have_Childs && e.X < x + (item.Depth + 1) * m_item_height) {
 				item.Expand(!item.Expanded);
 				fireListUpdated();
+			}
+			else if (current) {
+				beginEdit(col, null);
 			}
 		}
 
@@ -610,6 +865,17 @@ namespace Jalvenor.List
 			}
 		}
 
+		// 文字を打ち始めたら、クリックされた列 (打ち込めない列なら TEXT 列) の編集を始める
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (!char.IsControl(e.KeyChar)) {
+				bool typable = m_cur_col != null && textType(m_cur_col.Type) != 0;
+				beginEdit(typable ? m_cur_col : m_columns.getColumn(ColumnType.TEXT), e.KeyChar.ToString());
+				e.Handled = true;
+			}
+		}
+
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize(e);
@@ -632,53 +898,73 @@ namespace Jalvenor.List
 		#region Drawing
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Graphics g = e.Graphics;
-			int width = colWidths;
-			g.Clear(m_back_color);
-			drawHeader(g, Font, 0, 0, header_height);
+			e.Graphics.Clear(m_back_color);
+			drawList(e.Graphics, Font, 0, 0, m_item_height, ClientSize.Height, draw_top_item, false);
+		}
+
+		// 見出しと item からの行を bottom まで、罫線付きで。印刷は有効な表示行だけを選択色なしで
+		void drawList(Graphics g, Font font, int left, int top, int height, int bottom, Item item, bool print)
+		{
+			int width = dispWidth(height);
+			drawHeader(g, font, left, top, height);
 			using (Pen pen = new Pen(m_grid_line_color)) {
-				Item item = draw_top_item;
-				for (int top = header_height; top < ClientSize.Height; top += m_item_height) {
+				for (int y = top + height * 2; y < bottom; y += height) {
 					if (item != null) {
-						drawRow(g, Font, item, 0, top, m_item_height);
-						item = m_items.NextDispItem(item);
+						drawRow(g, font, item, left, y, height, print ? SelectedType.NONE : selectedType(item));
+						item = print ? m_items.NextEbabledDispItem(item) : m_items.NextDispItem(item);
 					}
-					g.DrawLine(pen, 0, top + m_item_height - 1, width, top + m_item_height - 1);
+					g.DrawLine(pen, left, y + height - 1, left + width, y + height - 1);
 				}
 				if (m_disp_column_line) {
-					int x = 0;
+					int x = left;
 					foreach (Column col in m_columns) {
-						x += col.Disp ? col.Width : 0;
 						if (col.Disp) {
-							g.DrawLine(pen, x - 1, header_height, x - 1, ClientSize.Height);
+							x += colWidth(col, height);
+							g.DrawLine(pen, x - 1, top + height * 2, x - 1, bottom);
 						}
 					}
 				}
 			}
 		}
 
+		// 列の幅は行の高さに比例させる (画面では Width のまま、印刷では印刷フォントの行の高さに合わせる)
+		int colWidth(Column col, int height)
+		{
+			return col.Width * height / m_item_height;
+		}
+
+		int dispWidth(int height)
+		{
+			int width = 0;
+			foreach (Column col in m_columns) {
+				width += col.Disp ? colWidth(col, height) : 0;
+			}
+			return width;
+		}
+
+		// 見出しは二行分 (height は一行の高さ)
 		void drawHeader(Graphics g, Font font, int left, int top, int height)
 		{
 			using (Brush brush = new SolidBrush(m_header_color))
 			using (Pen pen = new Pen(m_grid_line_color))
 			using (StringFormat format = cellFormat(TextAlign.CENTER)) {
-				g.FillRectangle(brush, left, top, colWidths, height);
+				g.FillRectangle(brush, left, top, dispWidth(height), height * 2);
 				foreach (Column col in m_columns) {
 					if (col.Disp) {
-						g.DrawString(col.Text, font, SystemBrushes.ControlText, new Rectangle(left, top, col.Width, height), format);
-						g.DrawRectangle(pen, left, top, col.Width - 1, height - 1);
-						left += col.Width;
+						int width = colWidth(col, height);
+						g.DrawString(col.Text, font, SystemBrushes.ControlText, new Rectangle(left, top, width, height * 2), format);
+						g.DrawRectangle(pen, left, top, width - 1, height * 2 - 1);
+						left += width;
 					}
 				}
 			}
 		}
 
-		void drawRow(Graphics g, Font font, Item item, int left, int top, int height)
+		void drawRow(Graphics g, Font font, Item item, int left, int top, int height, SelectedType type)
 		{
-			SelectedType type = selectedType(item);
 			Brush brush = m_color_info.getBkBrush(type);
 			if (brush != null) {
-				g.FillRectangle(brush, left, top, colWidths, height);
+				g.FillRectangle(brush, left, top, dispWidth(height), height);
 			}
 			Brush fore = m_color_info.getFontBrush(type, SystemBrushes.WindowText);
 			int x = left;
@@ -686,8 +972,8 @@ namespace Jalvenor.List
 				if (!col.Disp) {
 					continue;
 				}
-				Rectangle cell = new Rectangle(x, top, col.Width, height);
-				x += col.Width;
+				Rectangle cell = new Rectangle(x, top, colWidth(col, height), height);
+				x += cell.Width;
 				if (!item.Enabled) {
 					continue;
 				}
@@ -717,7 +1003,7 @@ namespace Jalvenor.List
 			}
 			Pen pen = m_color_info.getCurPen(type);
 			if (pen != null) {
-				g.DrawRectangle(pen, left, top, colWidths - 1, height - 2);
+				g.DrawRectangle(pen, left, top, dispWidth(height) - 1, height - 2);
 			}
 		}
 
