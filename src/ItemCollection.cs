@@ -724,11 +724,6 @@ namespace Jalvenor
 
 		bool can_indent(Item[] items, Item before_item, Item after_item)
 		{
-			// 最後の項目 または　最後よりも上位の項目なら 他のインデントを処理する
-			if (after_item == null) {
-				return true;
-			}
-
 			if (can_indent(items[0])) {
 				return true;
 			}

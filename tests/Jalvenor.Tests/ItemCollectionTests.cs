@@ -81,6 +81,10 @@ namespace Jalvenor.Tests
             Assert.NotEqual(0u, second & ItemAttribute.CAN_DELETE);
             Assert.NotEqual(0u, items.getAttribute(items[2]) & ItemAttribute.CAN_INDENT);
             Assert.Equal(0u, items.getAttribute(items[3]) & ItemAttribute.CAN_DELETE);
+            // The last task, first child of its parent, cannot go a level deeper either when it
+            // is the selection.
+            ItemCollection last = Rows(0, 1);
+            Assert.Equal(0u, last.getAttribute(new[] { last[1] }) & ItemAttribute.CAN_INDENT);
         }
 
         [Fact]
