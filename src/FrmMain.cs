@@ -855,15 +855,13 @@ namespace Jalvenor
 						setTitle(filename);
 						m_filename = filename;
 						m_doc_status = DocStatus.LOADED;
-						treeListView1.load(task, cols, m_calender);
-						barChartView1.load( m_calender);
-						Menu_Enable();
 
 						m_appconf.OpenFileDir = Common.FullPath_to_Dir(filename);
 						m_appconf.add_file(filename);
 
 						// The calendar lives beside the document as <name>.cal. When that file is
 						// missing, the calendar is marked as changed so the next save writes one.
+						// It is read before the list, whose day counts follow it.
 						string calendar_file = Common.FullPath_to_NonExt(filename);
 						calendar_file +=  ".cal";
 						if( System.IO.File.Exists(calendar_file)){
@@ -871,6 +869,9 @@ namespace Jalvenor
 						}else{
 							m_calender.Changed = true;
 						}
+						treeListView1.load(task, cols, m_calender);
+						barChartView1.load( m_calender);
+						Menu_Enable();
 					}
 				}
 			}
