@@ -54,6 +54,7 @@ namespace Jalvenor
                             list.Add(r);
                         }
                         item.Resources1 = list;
+                        item.FireItemChanged();
                     }
                 }
             }

@@ -142,6 +142,11 @@ namespace Jalvenor.Tests
             Item a = new Item("A");
             a.Resources1 = new List<ResourceItem> { ito };
             Item b = new Item("B");
+            // The list hears of each change through its rows, so the document counts as changed.
+            ItemCollection rows = new ItemCollection(null);
+            rows.Add(empty); rows.Add(a); rows.Add(b);
+            int changed = 0;
+            rows.OnItemChanged += (s, e) => changed++;
 
             FrmTaskResource dlg = new FrmTaskResource();
             object[] prechecked = null;
@@ -158,6 +163,7 @@ namespace Jalvenor.Tests
             Assert.Equal(new[] { sato, ito }, b.Resources1);
             Assert.NotSame(a.Resources1, b.Resources1);
             Assert.Empty(empty.Resources1);
+            Assert.Equal(2, changed);
         }
     }
 }
