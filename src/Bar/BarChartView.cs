@@ -1508,12 +1508,12 @@ namespace Jalvenor.Bar
 
         /// <summary>
         /// The print range runs from the 1st of the first data month to the last day of the last
-        /// data month. m_min_dt is reset to the first data date.
+        /// data month.
         /// </summary>
         public int get_print_page_count(int PageWidth, int Item_Width)
         {
             DateTime min = new DateTime();
-            min = m_min_dt = this.m_list.items.first_dt;
+            min = this.m_list.items.first_dt;
             min = min.AddDays((double)(1 - min.Day));
 
             DateTime max = m_list.items.last_dt.AddMonths(1);
@@ -1530,7 +1530,7 @@ namespace Jalvenor.Bar
         public int get_print_width(int Item_Width)
         {
             DateTime min = new DateTime();
-            min = m_min_dt = this.m_list.items.first_dt;
+            min = this.m_list.items.first_dt;
             min = min.AddDays((double)(1 - min.Day));
 
             DateTime max = m_list.items.last_dt.AddMonths(1);
@@ -1542,10 +1542,14 @@ namespace Jalvenor.Bar
 
         public void print(Graphics g , System.Drawing.Rectangle clientrect, Font font, int item_width, int item_height, int pagex, int pagey)
         {
+            DateTime min = this.m_list.items.first_dt;
+            print(g, clientrect, font, item_width, item_height, pagex, pagey, min.AddDays((double)(1 - min.Day)));
+        }
+
+        // Export prints from the chosen day instead of the 1st of the first data month.
+        internal void print(Graphics g , System.Drawing.Rectangle clientrect, Font font, int item_width, int item_height, int pagex, int pagey, DateTime min)
+        {
             item_width = Convert.ToInt32(Convert.ToSingle(item_width) * m_item_rate);
-            DateTime min = new DateTime();
-            min = m_min_dt = this.m_list.items.first_dt;
-            min = min.AddDays((double)(1 - min.Day));
             int x_disp_cnt = clientrect.Width / item_width;
 
             int left_pos = x_disp_cnt * pagex;
@@ -1612,13 +1616,12 @@ namespace Jalvenor.Bar
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
                     strSize = g.MeasureString(sdata, this.Font);
                     x = rect2.Left + 5;
-                    y = clientrect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
+                    y = clientrect.Top + (((int)item_height - (int)strSize.Height) / 2);
                     g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)x, (float)y);
                 }
                 else if (i == 0)
                 {
-                    d = new DateTime(d.Year, d.Month, 1);
-                    TimeSpan ts = d.Subtract(min_dt);
+                    TimeSpan ts = d.Subtract(mindt);
                     x = clientrect.Left + ((ts.Days - left_pos) * item_width);
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
                     strSize = g.MeasureString(sdata, font);

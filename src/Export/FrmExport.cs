@@ -166,6 +166,11 @@ namespace Jalvenor.Export
 
         }
 
+        private void dateTimePicker_ValueChanged(object sender, EventArgs e)
+        {
+            reset_btnOk();
+        }
+
         private void btnTotal_Click(object sender, EventArgs e)
         {
             dateTimePicker1.Value = m_min;
@@ -183,13 +188,12 @@ namespace Jalvenor.Export
         #endregion
         #region Private
         /// <summary>
-        /// OK needs a non-empty path and start and end dates that differ. The order of the two
-        /// dates is not checked here.
+        /// OK needs a non-empty path and a start no later than the end (one day is a range).
         /// </summary>
         private void reset_btnOk()
         {
             btnOk.Enabled =
-                dateTimePicker1.Value != dateTimePicker2.Value &&
+                dateTimePicker1.Value <= dateTimePicker2.Value &&
                 txtPath.Text.Length > 0;
 
         }
@@ -343,6 +347,7 @@ namespace Jalvenor.Export
             this.dateTimePicker2.Name = "dateTimePicker2";
             this.dateTimePicker2.Size = new System.Drawing.Size(120, 19);
             this.dateTimePicker2.TabIndex = 1;
+            this.dateTimePicker2.ValueChanged += new System.EventHandler(this.dateTimePicker_ValueChanged);
             //
             // dateTimePicker1
             //
@@ -350,6 +355,7 @@ namespace Jalvenor.Export
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.Size = new System.Drawing.Size(120, 19);
             this.dateTimePicker1.TabIndex = 0;
+            this.dateTimePicker1.ValueChanged += new System.EventHandler(this.dateTimePicker_ValueChanged);
             //
             // FrmExport
             //

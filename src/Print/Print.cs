@@ -27,6 +27,12 @@ namespace Jalvenor.Print
 
         private PrintDocument m_prtdoc = new PrintDocument();
 
+        // FrmPrint sets the printer, paper, orientation and title here.
+        internal PrintDocument Document
+        {
+            get { return m_prtdoc; }
+        }
+
         private Font m_font = null;
         private PrinterSettings m_printersetting = null;
         private bool m_inited = false;
@@ -60,7 +66,8 @@ namespace Jalvenor.Print
             // プリンタ設定
             if (m_printersetting == null)
             {
-                m_printersetting = new PrinterSettings();
+                // The document's own settings, so the printer chosen in the dialog is the one printed to.
+                m_printersetting = m_prtdoc.PrinterSettings;
             }
 
             m_prtdlg.PrinterSettings = m_printersetting;
@@ -104,10 +111,11 @@ namespace Jalvenor.Print
             // Page-to-World undoes the 0.5 scale, so the area is in scaled units: 800 becomes
             // 1600. pts[1] holds a size, which converts correctly only because the transform is a
             // pure scale.
-            e.Graphics.TransformPoints(
-                CoordinateSpace.World,
-                CoordinateSpace.Page,
-                pts);
+            // The inverted world transform does it: Mono's libgdiplus leaves Graphics.TransformPoints
+            // unimplemented (the points come back unchanged).
+            Matrix world = e.Graphics.Transform;
+            world.Invert();
+            world.TransformPoints(pts);
 
             m_clientrect = new Rectangle(pts[0].X, pts[0].Y, pts[1].X, pts[1].Y);
 
@@ -133,8 +141,11 @@ namespace Jalvenor.Print
             object sender,
             PrintPageEventArgs e)
         {
-            // Must run before init, whose Page-to-World conversion relies on this scale. Each page
-            // gets a fresh Graphics, so it is applied on every page.
+            // Must run before init, whose Page-to-World conversion relies on this scale. It is
+            // applied on every page; Mono hands each page the same Graphics, so the last page's
+            // scale and the chart's clip are cleared first.
+            e.Graphics.ResetTransform();
+            e.Graphics.ResetClip();
             e.Graphics.ScaleTransform(m_rate, m_rate);
             
             if (!m_inited)
