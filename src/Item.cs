@@ -83,18 +83,25 @@ namespace Jalvenor
 
 		public DateTime MaxPlanDt(DateTime dt)
 		{
-			if (Task.IsEmptyDate(plan_to)) {
-				return dt;
-			}
-			return (Task.IsEmptyDate(dt) || dt < plan_to) ? plan_to : dt;
+			return later(dt, plan_to);
 		}
 
 		public DateTime MinPlanDt(DateTime dt)
 		{
-			if (Task.IsEmptyDate(plan_from)) {
-				return dt;
-			}
-			return (Task.IsEmptyDate(dt) || dt > plan_from) ? plan_from : dt;
+			return earlier(dt, plan_from);
+		}
+
+		/// <summary>
+		/// The earlier of two dates, an empty date counting as none.
+		/// </summary>
+		internal static DateTime earlier(DateTime dt1, DateTime dt2)
+		{
+			return (Task.IsEmptyDate(dt1) || (!Task.IsEmptyDate(dt2) && dt2 < dt1)) ? dt2 : dt1;
+		}
+
+		internal static DateTime later(DateTime dt1, DateTime dt2)
+		{
+			return (Task.IsEmptyDate(dt1) || (!Task.IsEmptyDate(dt2) && dt2 > dt1)) ? dt2 : dt1;
 		}
 	}
 }

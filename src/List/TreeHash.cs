@@ -57,22 +57,12 @@ namespace Jalvenor.List
 			for (int i = 0; i < leaf.Depth && i < m_items.Length; i++) {
 				Task parent = m_items[i];
 				if (parent != null) {
-					parent.from = earlier(parent.from, leaf.from);
-					parent.to = later(parent.to, leaf.to);
-					parent.plan_from = earlier(parent.plan_from, leaf.plan_from);
-					parent.plan_to = later(parent.plan_to, leaf.plan_to);
+					parent.from = Item.earlier(parent.from, leaf.from);
+					parent.to = Item.later(parent.to, leaf.to);
+					parent.plan_from = Item.earlier(parent.plan_from, leaf.plan_from);
+					parent.plan_to = Item.later(parent.plan_to, leaf.plan_to);
 				}
 			}
-		}
-
-		static System.DateTime earlier(System.DateTime dt1, System.DateTime dt2)
-		{
-			return (Task.IsEmptyDate(dt1) || (!Task.IsEmptyDate(dt2) && dt2 < dt1)) ? dt2 : dt1;
-		}
-
-		static System.DateTime later(System.DateTime dt1, System.DateTime dt2)
-		{
-			return (Task.IsEmptyDate(dt1) || (!Task.IsEmptyDate(dt2) && dt2 > dt1)) ? dt2 : dt1;
 		}
 
 		public void AddProgress(int depth, int progress)
