@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Jalvenor.List;
 using Xunit;
+using static Jalvenor.Tests.Private;
 
 namespace Jalvenor.Tests
 {
@@ -16,11 +17,6 @@ namespace Jalvenor.Tests
             string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, "data"));
-        }
-
-        static T Field<T>(FrmMain form, string name)
-        {
-            return (T)typeof(FrmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         static void Call(FrmMain form, string name, params object[] args)

@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Jalvenor.Bar;
 using Jalvenor.List;
 using Jalvenor.Print;
 using Xunit;
+using static Jalvenor.Tests.Private;
 
 namespace Jalvenor.Tests
 {
@@ -16,11 +16,6 @@ namespace Jalvenor.Tests
     // Mono's printing needs an installed printer even for a preview: the README's cups-pdf queue.
     public class PrintExportTests
     {
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         // Every task runs from March 2 to May 30, 2026 (the chart prints March 1 to May 31): a magenta
         // bar on every row of every page.
         static Form Joined(int tasks, out TreeListView list, out BarChartView bar)

@@ -1,23 +1,18 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using System.Windows.Forms;
 using Jalvenor.Cmn;
 using Xunit;
+using static Jalvenor.Tests.Private;
 
 namespace Jalvenor.Tests
 {
     // FrmColumn and FrmResource as FrmMain opens them, driven through their own controls.
     public class SettingsDialogTests
     {
-        static T Ctl<T>(Form dlg, string name)
-        {
-            return (T)dlg.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
-        }
-
         static void Click(Form dlg, string name)
         {
-            Ctl<Button>(dlg, name).PerformClick();
+            Field<Button>(dlg, name).PerformClick();
         }
 
         // Runs act while a timer closes any other form (the warning box); returns how many it closed.
@@ -48,10 +43,10 @@ namespace Jalvenor.Tests
 
         static void EditTaskColumn(FrmColumn dlg)
         {
-            Ctl<CheckedListBox>(dlg, "checkedListBox1").SetItemChecked(2, false);
-            Ctl<CheckedListBox>(dlg, "checkedListBox1").SelectedIndex = 2;
-            Ctl<TextBox>(dlg, "txtText").Text = "Name";
-            Ctl<NumericUpDown>(dlg, "numWidth").Value = 120;
+            Field<CheckedListBox>(dlg, "checkedListBox1").SetItemChecked(2, false);
+            Field<CheckedListBox>(dlg, "checkedListBox1").SelectedIndex = 2;
+            Field<TextBox>(dlg, "txtText").Text = "Name";
+            Field<NumericUpDown>(dlg, "numWidth").Value = 120;
         }
 
         [Fact]
@@ -98,8 +93,8 @@ namespace Jalvenor.Tests
             ResourceItem a, b;
             ResourceCollection res = Resources(out a, out b);
             FrmResource dlg = new FrmResource();
-            ColorListBox list = Ctl<ColorListBox>(dlg, "colorListBox1");
-            TextBox text = Ctl<TextBox>(dlg, "txtText");
+            ColorListBox list = Field<ColorListBox>(dlg, "colorListBox1");
+            TextBox text = Field<TextBox>(dlg, "txtText");
             int warned = 0, count = 0;
             dlg.Shown += (s, e) => {
                 list.SelectedIndex = 0;
@@ -135,7 +130,7 @@ namespace Jalvenor.Tests
             ResourceCollection res = Resources(out a, out b);
             FrmResource dlg = new FrmResource();
             dlg.Shown += (s, e) => {
-                Ctl<ColorListBox>(dlg, "colorListBox1").SelectedIndex = 0;
+                Field<ColorListBox>(dlg, "colorListBox1").SelectedIndex = 0;
                 Click(dlg, "btnDelete");
                 Click(dlg, "btnCancel");
             };

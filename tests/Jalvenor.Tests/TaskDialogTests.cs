@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Jalvenor.Tests.Private;
 
 namespace Jalvenor.Tests
 {
@@ -10,11 +10,6 @@ namespace Jalvenor.Tests
     // their controls once they are shown.
     public class TaskDialogTests
     {
-        static T Ctl<T>(Form f, string name)
-        {
-            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
         // Runs act once the dialog is shown; a dialog that act did not close is closed, not left hanging.
         static void WhenShown(Form f, Action act)
         {
@@ -38,7 +33,7 @@ namespace Jalvenor.Tests
                 }
             };
             t.Start();
-            Ctl<Button>(f, button).PerformClick();
+            Field<Button>(f, button).PerformClick();
             t.Stop();
             return warned;
         }
@@ -66,22 +61,22 @@ namespace Jalvenor.Tests
             string caption = null;
             bool badDateWarned = false, badNumberWarned = false;
             WhenShown(dlg, () => {
-                caption = Ctl<Label>(dlg, "lblRes1").Text;
-                Ctl<TextBox>(dlg, "txtText").Text = "Design";
-                Ctl<TextBox>(dlg, "txtPlanFrom").Text = "2026/3/2";
-                Ctl<TextBox>(dlg, "txtPlanTo").Text = "2026/13/6";
+                caption = Field<Label>(dlg, "lblRes1").Text;
+                Field<TextBox>(dlg, "txtText").Text = "Design";
+                Field<TextBox>(dlg, "txtPlanFrom").Text = "2026/3/2";
+                Field<TextBox>(dlg, "txtPlanTo").Text = "2026/13/6";
                 badDateWarned = ClickWarned(dlg, "btnOk") && dlg.Visible;
-                Ctl<TextBox>(dlg, "txtPlanTo").Text = "2026/3/6";
-                Ctl<TextBox>(dlg, "txtNumber1").Text = "2.55";
+                Field<TextBox>(dlg, "txtPlanTo").Text = "2026/3/6";
+                Field<TextBox>(dlg, "txtNumber1").Text = "2.55";
                 badNumberWarned = ClickWarned(dlg, "btnOk") && dlg.Visible;
-                Ctl<TextBox>(dlg, "txtNumber1").Text = "2.5";
-                Ctl<NumericUpDown>(dlg, "nudProgress").Value = 40;
-                Ctl<CheckBox>(dlg, "chkIndependent").Checked = true;
-                Ctl<CheckedListBox>(dlg, "clbRes1").SetItemChecked(1, true);
-                Ctl<CheckedListBox>(dlg, "clbRes2").SetItemChecked(0, true);
-                Ctl<TextBox>(dlg, "txtMemo").Text = "memo";
-                Ctl<CheckBox>(dlg, "chkMilestone").Checked = true;
-                Ctl<Button>(dlg, "btnOk").PerformClick();
+                Field<TextBox>(dlg, "txtNumber1").Text = "2.5";
+                Field<NumericUpDown>(dlg, "nudProgress").Value = 40;
+                Field<CheckBox>(dlg, "chkIndependent").Checked = true;
+                Field<CheckedListBox>(dlg, "clbRes1").SetItemChecked(1, true);
+                Field<CheckedListBox>(dlg, "clbRes2").SetItemChecked(0, true);
+                Field<TextBox>(dlg, "txtMemo").Text = "memo";
+                Field<CheckBox>(dlg, "chkMilestone").Checked = true;
+                Field<Button>(dlg, "btnOk").PerformClick();
             });
             Item item = empty;
             Assert.True(dlg.ShowDialog(null, ref item, cols, ref res1, ref res2));
@@ -112,14 +107,14 @@ namespace Jalvenor.Tests
             bool laterRefused = false, earlierRefused = false;
             string start = null;
             WhenShown(frm, () => {
-                TextBox days = Ctl<TextBox>(frm, "txtDays");
+                TextBox days = Field<TextBox>(frm, "txtDays");
                 days.Text = "11";
                 laterRefused = ClickWarned(frm, "btnOk") && frm.Visible;
                 days.Text = "-6";
                 earlierRefused = ClickWarned(frm, "btnOk") && frm.Visible;
                 days.Text = "-5";
-                start = Ctl<Label>(frm, "lblStart").Text;
-                Ctl<Button>(frm, "btnOk").PerformClick();
+                start = Field<Label>(frm, "lblStart").Text;
+                Field<Button>(frm, "btnOk").PerformClick();
             });
             bool withChildren;
             int delta;
@@ -151,11 +146,11 @@ namespace Jalvenor.Tests
             FrmTaskResource dlg = new FrmTaskResource();
             object[] prechecked = null;
             WhenShown(dlg, () => {
-                CheckedListBox clb = Ctl<CheckedListBox>(dlg, "clbRes");
+                CheckedListBox clb = Field<CheckedListBox>(dlg, "clbRes");
                 prechecked = new object[clb.CheckedItems.Count];
                 clb.CheckedItems.CopyTo(prechecked, 0);
                 clb.SetItemChecked(0, true);
-                Ctl<Button>(dlg, "btnOk").PerformClick();
+                Field<Button>(dlg, "btnOk").PerformClick();
             });
             Assert.Equal(DialogResult.OK, dlg.ShowDialog(null, new[] { empty, a, b }, res1));
             Assert.Equal(new object[] { ito }, prechecked);
