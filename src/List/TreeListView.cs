@@ -89,15 +89,22 @@ namespace Jalvenor.List
 		}
 		// 選択行 (リスト順)
 		internal Item[] SelectedItems {
-			get {
-				List<Item> list = new List<Item>();
-				foreach (Item item in m_items) {
-					if (m_selected.Contains(item)) {
-						list.Add(item);
-					}
+			get { return selection(false); }
+		}
+
+		// 選択行。carry なら折りたたまれた行の隠れた子孫も (ItemCollection のインデントと
+		// クリップボードは、選択した親に隠れた子が付いて行くものとする)
+		Item[] selection(bool carry)
+		{
+			List<Item> list = new List<Item>();
+			bool carried = false;
+			foreach (Item item in m_items) {
+				carried = carry && (item.Disp ? m_selected.Contains(item) : carried);
+				if (carried || m_selected.Contains(item)) {
+					list.Add(item);
 				}
-				return list.ToArray();
 			}
+			return list.ToArray();
 		}
 		public int Item_Height {
 			set { m_item_height = value; fireVScrollChange(); }
@@ -279,12 +286,12 @@ namespace Jalvenor.List
 
 		internal bool SelectedItemIndent()
 		{
-			return indent(SelectedItems, true, ItemAttribute.CAN_INDENT);
+			return indent(selection(true), true, ItemAttribute.CAN_INDENT);
 		}
 
 		internal bool SelectedItemOutdent()
 		{
-			return indent(SelectedItems, false, ItemAttribute.CAN_OUTDENT);
+			return indent(selection(true), false, ItemAttribute.CAN_OUTDENT);
 		}
 
 		bool indent(Item[] items, bool value, uint flag)
@@ -533,9 +540,10 @@ namespace Jalvenor.List
 		internal bool Copy()
 		{
 			ItemBox box = new ItemBox();
-			foreach (Item item in SelectedItems) {
+			foreach (Item item in selection(true)) {
 				if (item.Enabled) {
-					box.Items.Add(item);
+					// コピーした時の値で (Mono のクリップボードは同じオブジェクトを返す)
+					box.Items.Add(new ItemBase(item));
 				}
 			}
 			if (box.Items.Count == 0) {
@@ -548,7 +556,7 @@ namespace Jalvenor.List
 		// 削除できる選択だけをコピーして削除
 		internal bool Cut()
 		{
-			Item[] items = SelectedItems;
+			Item[] items = selection(true);
 			uint attribute = m_items.getAttribute(items);
 			return (attribute & ItemAttribute.CAN_DELETE) != 0 && Copy() && delete(items, attribute);
 		}
@@ -574,13 +582,13 @@ namespace Jalvenor.List
 				}
 			}
 			int min = int.MaxValue;
-			foreach (Item src in box.Items) {
+			foreach (ItemBase src in box.Items) {
 				min = Math.Min(min, src.Depth);
 			}
 			int depth = m_cur_item.Enabled ? m_cur_item.Depth : Math.Max(0, max - 1);
 			int index = m_items.IndexOf(m_cur_item);
 			Item first = null;
-			foreach (Item src in box.Items) {
+			foreach (ItemBase src in box.Items) {
 				Item item = new Item("");
 				item.Copy(src);
 				item.Id = Guid.NewGuid().ToString();
@@ -846,6 +854,23 @@ namespace Jalvenor.List
 		{
 			Keys key = keyData & Keys.KeyCode;
 			return key == Keys.Tab || key == Keys.Up || key == Keys.Down || base.IsInputKey(keyData);
+		}
+
+		// 打ち始めの文字はリストのもの (Mono はこれが無いと、メニューとツールバーのニーモニックに回す)
+		protected override bool IsInputChar(char charCode)
+		{
+			return !char.IsControl(charCode) || base.IsInputChar(charCode);
+		}
+
+		// 編集中の Ctrl+C, X, V, A は編集箱のもの (メニューのショートカットに回さない)
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			Keys key = keyData & Keys.KeyCode;
+			if (m_edit_item != null && (keyData & Keys.Modifiers) == Keys.Control
+				&& (key == Keys.C || key == Keys.X || key == Keys.V || key == Keys.A)) {
+				return false;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)
