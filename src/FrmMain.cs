@@ -823,27 +823,27 @@ namespace Jalvenor
 		/// <summary>
 		/// Load order matters: both resource lists are loaded before the task, because Task.Open
 		/// resolves references against them. The first failure stops the rest and returns false.
-		/// The lists are cleared first, so a failed open still leaves them empty.
+		/// The lists are read into new collections, so a failed open leaves the open document's.
 		/// </summary>
 		private bool openDoc(string filename)
 		{
 			setStatusTextEmpty();
 
-			m_res_items1.Clear();
-			m_res_items2.Clear();
+			ResourceCollection res_items1 = new ResourceCollection(ColumnType.RESOURCE1);
+			ResourceCollection res_items2 = new ResourceCollection(ColumnType.RESOURCE2);
 
-			bool ret = ResourceItem.Load(filename,ref m_res_items1);
+			bool ret = ResourceItem.Load(filename,ref res_items1);
 
 			if(ret)
 			{
-				ret = ResourceItem.Load(filename,ref m_res_items2);
+				ret = ResourceItem.Load(filename,ref res_items2);
 			}
 
 
 			if(ret)
 			{
 				Task task;
-				ret = Task.Open(filename, m_res_items1, m_res_items2, out task);
+				ret = Task.Open(filename, res_items1, res_items2, out task);
 
 				if(ret)
 				{
@@ -852,6 +852,8 @@ namespace Jalvenor
 
 					if(ret)
 					{
+						m_res_items1 = res_items1;
+						m_res_items2 = res_items2;
 						setTitle(filename);
 						m_filename = filename;
 						m_doc_status = DocStatus.LOADED;
@@ -879,9 +881,9 @@ namespace Jalvenor
 		}
 
 		/// <summary>
-		/// Returns false only when the user cancels the save question. After Yes, a NEW document
-		/// goes through Save As, and the calendar is marked as changed so it is written next to the
-		/// newly chosen file. The calendar is saved on its own even when only it has changed.
+		/// Returns false when the user cancels the save question, or the Save As it leads to. After
+		/// Yes, a NEW document goes through Save As, and the calendar is marked as changed so it is
+		/// written next to the newly chosen file. The calendar is saved on its own even when only it has changed.
 		/// </summary>
 		private bool check_open_file()
 		{
@@ -898,7 +900,9 @@ namespace Jalvenor
 							if( m_doc_status == DocStatus.LOADED){
 								saveDoc();
 							}else if( m_doc_status == DocStatus.NEW){
-								saveDocAs();
+								if( !saveDocAs()){
+									return false;
+								}
 								m_calender.Changed = true;
 							}
 						}
@@ -960,7 +964,11 @@ namespace Jalvenor
 			return ret;
 		}
 
-		private void saveDocAs()
+		/// <summary>
+		/// Returns whether the document was written: false when the file dialog is cancelled or the
+		/// save fails, and then the callers write no calendar and go no further.
+		/// </summary>
+		private bool saveDocAs()
 		{
 			setStatusTextEmpty();
 
@@ -983,9 +991,9 @@ namespace Jalvenor
 					saveFileDialog.FileName = m_filename;
 				}
 
-				DialogResult dr = saveFileDialog.ShowDialog();
+				ret = saveFileDialog.ShowDialog() == DialogResult.OK;
 
-				if( dr == DialogResult.OK)
+				if( ret)
 				{
 					this.Cursor = Cursors.WaitCursor;
 					ret = Task.Save(saveFileDialog.FileName, task);
@@ -1017,6 +1025,7 @@ namespace Jalvenor
 					}
 				}
 			}
+			return ret;
 		}
 
 		private void saveDoc()
@@ -1670,11 +1679,11 @@ namespace Jalvenor
 							if( m_doc_status == DocStatus.LOADED){
 								saveDoc();
 							}else if( m_doc_status == DocStatus.NEW){
-								saveDocAs();
+								e.Cancel = !saveDocAs();
 								m_calender.Changed = true;
 							}
 						}
-						if(m_calender.Changed){
+						if(m_calender.Changed && !e.Cancel){
 							saveCalendar();
 						}
 					}else if(dr == DialogResult.Cancel){
@@ -1755,7 +1764,9 @@ namespace Jalvenor
 					if( m_doc_status == DocStatus.LOADED){
 						saveDoc();
 					}else if( m_doc_status == DocStatus.NEW){
-						saveDocAs();
+						if( !saveDocAs()){
+							return;
+						}
 						m_calender.Changed = true;
 					}
 					if(m_calender.Changed){
@@ -1851,7 +1862,9 @@ namespace Jalvenor
 		{
 			// Save As always writes the calendar for the new file as well.
 			if( m_doc_status == DocStatus.LOADED || m_doc_status == DocStatus.NEW){
-				saveDocAs();
+				if( !saveDocAs()){
+					return;
+				}
 				m_calender.Changed = true;
 			}
 			if(m_calender.Changed){
@@ -1864,7 +1877,9 @@ namespace Jalvenor
 			if( m_doc_status == DocStatus.LOADED){
 				saveDoc();
 			}else if( m_doc_status == DocStatus.NEW){
-				saveDocAs();
+				if( !saveDocAs()){
+					return;
+				}
 				m_calender.Changed = true;
 			}
 			if(m_calender.Changed){
