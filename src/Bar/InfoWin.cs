@@ -45,9 +45,12 @@ namespace Jalvenor.Bar
 			}
 		}
 
+		// Mono does not honour ShowWithoutActivation, so the window takes the keyboard when shown:
+		// it goes back to the control the window was shown over
 		public new void Close()
 		{
 			Hide();
+			m_owner.Focus();
 		}
 	}
 }
