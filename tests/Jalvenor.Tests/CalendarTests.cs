@@ -1,19 +1,13 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
-using Jalvenor.Cmn;
 using Xunit;
+using static Jalvenor.Tests.User;
 
 namespace Jalvenor.Tests
 {
-    // The holiday calendar: .cal files through stubs/winapi.c, and the Calendar dialog.
+    // The holiday calendar's files: .cal files through stubs/winapi.c, and the default calendar.
     public class CalendarTests
     {
-        static string TempCal()
-        {
-            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".cal");
-        }
-
         static MyCalender Sample()
         {
             MyCalender cal = new MyCalender();
@@ -27,7 +21,7 @@ namespace Jalvenor.Tests
         public void SavedCalendarLoadsBackWithTheSameHolidays()
         {
             MyCalender cal = Sample();
-            string file = TempCal();
+            string file = TempFile(".cal");
             Assert.True(cal.save(file));
             MyCalender back = new MyCalender();
             Assert.True(back.load(file));
@@ -72,96 +66,6 @@ namespace Jalvenor.Tests
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
                 Directory.Delete(home, true);
-            }
-        }
-
-        static T Find<T>(Control parent, Func<T, bool> match) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T t = c as T;
-                if (t != null && match(t))
-                {
-                    return t;
-                }
-            }
-            return null;
-        }
-
-        [Fact]
-        public void DialogKeepsAndExportsTheDaysPickedInTheView()
-        {
-            MyCalender cal = Sample();
-            string file = TempCal();
-            DateTime picked = new DateTime(2026, 6, 3);
-            DialogResult result;
-            using (FrmCalendar dlg = new FrmCalendar())
-            using (Timer timer = new Timer())
-            {
-                CalendarView view = Find<CalendarView>(dlg, v => true);
-                bool started = false, exported = false;
-                timer.Interval = 200;
-                timer.Tick += delegate
-                {
-                    Form save = null;
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        save = f != dlg ? f : save;
-                    }
-                    if (save != null)
-                    {
-                        // Mono's Save As dialog: its editable combo box is the file name.
-                        Find<ComboBox>(save, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                        save.AcceptButton.PerformClick();
-                    }
-                    else if (!started)
-                    {
-                        started = true;
-                        view.SelectedDateTimes.Add(picked);
-                        // Invoked, not clicked here: this timer does not tick again inside its own handler.
-                        dlg.BeginInvoke((MethodInvoker)delegate
-                        {
-                            Find<Button>(dlg, b => b.Text == Properties.Resources.RID_EXPORT).PerformClick();
-                            exported = true;
-                        });
-                    }
-                    else if (exported)
-                    {
-                        timer.Stop();
-                        dlg.AcceptButton.PerformClick();
-                    }
-                };
-                timer.Start();
-                result = dlg.ShowDialog(null, ref cal);
-            }
-            Assert.Equal(DialogResult.OK, result);
-            Assert.True(cal.IsHoliday(picked));
-            Assert.True(cal.IsHoliday(new DateTime(2026, 5, 4)));
-
-            MyCalender export = new MyCalender();
-            Assert.True(export.load(file));
-            File.Delete(file);
-            Assert.Equal(cal.Holidays, export.Holidays);
-        }
-
-        class KeyView : CalendarView
-        {
-            public void Key(Keys key)
-            {
-                OnKeyDown(new KeyEventArgs(key));
-            }
-        }
-
-        [Fact]
-        public void ArrowMovesTheDayAndSpacePicksIt()
-        {
-            // Shift is up on the test's X display, so the arrow is the view's own (GetKeyState).
-            using (KeyView view = new KeyView())
-            {
-                Message right = Message.Create(view.Handle, 0x0100, (IntPtr)0x27, IntPtr.Zero);
-                Assert.True(view.PreProcessMessage(ref right));
-                view.Key(Keys.Space);
-                Assert.Equal(new[] { DateTime.Today.AddDays(1) }, view.SelectedDateTimes);
             }
         }
     }

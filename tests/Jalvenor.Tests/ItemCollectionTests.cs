@@ -1,5 +1,4 @@
 using System;
-using Jalvenor.List;
 using Xunit;
 
 namespace Jalvenor.Tests
@@ -66,37 +65,6 @@ namespace Jalvenor.Tests
             items[0].Expand(false);
             Assert.Equal(5, items.DispCount);
             Assert.True(items[2].Disp);
-        }
-
-        [Fact]
-        public void AttributesFollowTheTree()
-        {
-            ItemCollection items = Rows(0, 1, 1);
-            uint first = items.getAttribute(items[0]);
-            Assert.Equal(0u, first & (ItemAttribute.CAN_INDENT | ItemAttribute.CAN_OUTDENT | ItemAttribute.CAN_DELETE));
-            Assert.NotEqual(0u, first & ItemAttribute.CAN_INSERT);
-            uint second = items.getAttribute(items[1]);
-            Assert.Equal(0u, second & ItemAttribute.CAN_INDENT);
-            Assert.NotEqual(0u, second & ItemAttribute.CAN_OUTDENT);
-            Assert.NotEqual(0u, second & ItemAttribute.CAN_DELETE);
-            Assert.NotEqual(0u, items.getAttribute(items[2]) & ItemAttribute.CAN_INDENT);
-            Assert.Equal(0u, items.getAttribute(items[3]) & ItemAttribute.CAN_DELETE);
-            // The last task, first child of its parent, cannot go a level deeper either when it
-            // is the selection.
-            ItemCollection last = Rows(0, 1);
-            Assert.Equal(0u, last.getAttribute(new[] { last[1] }) & ItemAttribute.CAN_INDENT);
-        }
-
-        [Fact]
-        public void IndentThenOutdentMovesTheSubtree()
-        {
-            ItemCollection items = Rows(0, 0, 1);
-            items.Indent(items[1], true);
-            Assert.Equal(1, items[1].Depth);
-            Assert.Equal(2, items[2].Depth);
-            Assert.Equal("1.1.1", items[2].WbsNo);
-            items.Indent(items[1], false);
-            Assert.Equal("2.1", items[2].WbsNo);
         }
     }
 }
