@@ -883,7 +883,8 @@ namespace Jalvenor
 		/// <summary>
 		/// Returns false when the user cancels the save question, or the Save As it leads to. After
 		/// Yes, a NEW document goes through Save As, and the calendar is marked as changed so it is
-		/// written next to the newly chosen file. The calendar is saved on its own even when only it has changed.
+		/// written next to the newly chosen file. The calendar is saved on its own even when only it
+		/// has changed.
 		/// </summary>
 		private bool check_open_file()
 		{

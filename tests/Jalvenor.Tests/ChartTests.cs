@@ -95,9 +95,7 @@ namespace Jalvenor.Tests
             chart.Refresh();
             int right = X(chart, new DateTime(2026, 3, 6)) + w / 2;
             Mouse(chart, "OnMouseDown", X(chart, new DateTime(2026, 3, 4)), PlanY(chart, 0));
-            Mouse(chart, "OnMouseDown", right - 2, PlanY(chart, 0));
-            Mouse(chart, "OnMouseMove", right + 2 * w, PlanY(chart, 0));
-            Mouse(chart, "OnMouseUp", right + 2 * w, PlanY(chart, 0));
+            Drag(chart, right - 2, PlanY(chart, 0), right + 2 * w, PlanY(chart, 0));
             Assert.Equal(new DateTime(2026, 3, 2), list.items[0].plan_from);
             Assert.Equal(new DateTime(2026, 3, 8), list.items[0].plan_to);
             Quit(form);

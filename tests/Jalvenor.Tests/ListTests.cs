@@ -113,14 +113,10 @@ namespace Jalvenor.Tests
             Assert.Equal("Build", text);
 
             // The No column's right border dragged 20 further; not when widths are fixed.
-            Mouse(list, "OnMouseDown", 30, 10);
-            Mouse(list, "OnMouseMove", 50, 10);
-            Mouse(list, "OnMouseUp", 50, 10);
+            Drag(list, 30, 10, 50, 10);
             Assert.Equal(50, list.Columns[0].Width);
             list.ColumnWidthFixed = true;
-            Mouse(list, "OnMouseDown", 50, 10);
-            Mouse(list, "OnMouseMove", 70, 10);
-            Mouse(list, "OnMouseUp", 70, 10);
+            Drag(list, 50, 10, 70, 10);
             Assert.Equal(50, list.Columns[0].Width);
             Quit(form);
         }

@@ -95,6 +95,14 @@ namespace Jalvenor.Tests
             Raise(c, handler, new MouseEventArgs(button, clicks, x, y, 0));
         }
 
+        // The left button pressed at (x, y), moved to (toX, toY) and let go there.
+        internal static void Drag(Control c, int x, int y, int toX, int toY)
+        {
+            Mouse(c, "OnMouseDown", x, y);
+            Mouse(c, "OnMouseMove", toX, toY);
+            Mouse(c, "OnMouseUp", toX, toY);
+        }
+
         internal static void Key(Control c, Keys key)
         {
             Raise(c, "OnKeyDown", new KeyEventArgs(key));
