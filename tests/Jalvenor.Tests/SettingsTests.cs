@@ -14,7 +14,7 @@ namespace Jalvenor.Tests
     // About, as the main window opens them.
     public class SettingsTests
     {
-        // Design planned Monday 1 to Friday 5 June 2026, with Ann of the resources A(nn), Bo.
+        // Design planned Monday 1 to Friday 5 June 2026, with Ann; Ann and Bo in the first resource list.
         static FrmMain Opened()
         {
             ResourceCollection res1 = new ResourceCollection(ColumnType.RESOURCE1);
