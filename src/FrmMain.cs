@@ -2490,6 +2490,7 @@ namespace Jalvenor
 			// 
 			// menuStrip1
 			// 
+			this.menuStrip1.AutoSize = false;
 			this.menuStrip1.Dock = System.Windows.Forms.DockStyle.None;
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,

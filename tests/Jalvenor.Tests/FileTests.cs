@@ -41,6 +41,12 @@ namespace Jalvenor.Tests
         {
             FrmMain form = Start();
             Assert.False(Field<ToolStripMenuItem>(form, "editToolStripMenuItem").Enabled);
+            // In a wide window the list and chart's panel still begins below the toolbar.
+            form.Width = 1400;
+            Application.DoEvents();
+            ToolStrip toolbar = Field<ToolStrip>(form, "toolStrip1");
+            Control content = Field<ToolStripContainer>(form, "toolStripContainer1").ContentPanel;
+            Assert.True(content.PointToScreen(Point.Empty).Y >= toolbar.PointToScreen(new Point(0, toolbar.Height)).Y);
 
             Click(form, "newToolStripMenuItem");
 
