@@ -144,8 +144,8 @@ namespace Jalvenor.TextCtrl
 
 		private static bool is_colon(KeyEventArgs e)
 		{
-			// Accepts any key code of 186 or higher without Shift, not only the colon key.
-			return ((186 <= (int)e.KeyCode) && !e.Shift);
+			// The colon key (Oem1, 186) without Shift, as on a Japanese keyboard.
+			return (e.KeyCode == Keys.Oem1 && !e.Shift);
 		}
 		private static bool is_number(KeyEventArgs e)
 		{
