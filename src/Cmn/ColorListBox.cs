@@ -31,8 +31,6 @@ namespace Jalvenor.Cmn
 
       if (this.Items.Count > 0)
       {
-        e.DrawFocusRectangle();
-
         Rectangle bounds = e.Bounds;
         Rectangle rt = e.Bounds;
         // The swatch is a square as wide as the row is tall.
@@ -50,7 +48,10 @@ namespace Jalvenor.Cmn
         }
         else
         {
-          e.Graphics.FillRectangle(new SolidBrush(pcolor.Color), rt);
+          using (SolidBrush brush = new SolidBrush(pcolor.Color))
+          {
+            e.Graphics.FillRectangle(brush, rt);
+          }
         }
         e.Graphics.DrawRectangle(Pens.Black, rt);
 
@@ -58,7 +59,13 @@ namespace Jalvenor.Cmn
         // 18.
         bounds.X += bounds.Height + 2;
 
-        e.Graphics.DrawString(pcolor.Text, e.Font, new SolidBrush(e.ForeColor), bounds);
+        using (SolidBrush brush = new SolidBrush(e.ForeColor))
+        {
+          e.Graphics.DrawString(pcolor.Text, e.Font, brush, bounds);
+        }
+
+        // Drawn last, so the row background that an empty colour repaints does not erase it.
+        e.DrawFocusRectangle();
       }
     }
 

@@ -63,7 +63,10 @@ namespace Jalvenor.Cmn
         HatchStyleListBoxItem item = (HatchStyleListBoxItem)(this.Items[e.Index]);
         // The pattern uses the item's fore and back colours, so a selected row shows the pattern
         // in selection colours.
-        e.Graphics.FillRectangle(new HatchBrush(item.HatchStyle, e.ForeColor, e.BackColor), rt);
+        using (HatchBrush brush = new HatchBrush(item.HatchStyle, e.ForeColor, e.BackColor))
+        {
+          e.Graphics.FillRectangle(brush, rt);
+        }
       }
     }
 
