@@ -87,8 +87,8 @@ namespace Jalvenor.Print
 
             // The HDC must be released before the Graphics is drawn on again.
             IntPtr hDC = e.Graphics.GetHdc();
-            int hDCw = GetDeviceCaps(hDC, 8) ;  //物理画素数（幅）
-	        int hDCh = GetDeviceCaps(hDC, 10) ; //物理画素数（高さ）
+            int hDCw = GetDeviceCaps(hDC, 8) ;  //印刷可能画素数（幅）
+	        int hDCh = GetDeviceCaps(hDC, 10) ; //印刷可能画素数（高さ）
 	        int POWx = GetDeviceCaps(hDC, 88) ; //解像度（幅）
 	        int POWy = GetDeviceCaps(hDC, 90) ; //解像度（高さ）
 	        int PrintOfsX = GetDeviceCaps(hDC, 112);//印刷可能開始位置（X）
@@ -104,9 +104,9 @@ namespace Jalvenor.Print
 
             Point[] pts = new Point[2];
             pts[0] = new Point(clnt_x, clnt_y);
-            // The second point is the size left after removing the offset on both sides, so the
-            // margins are taken as symmetric.
-            pts[1] = new Point(page_w - (clnt_x * 2), page_h - (clnt_y * 2));
+            // The second point is the printable size: HORZRES and VERTRES already leave out the
+            // hard margins.
+            pts[1] = new Point(page_w, page_h);
 
             // Page-to-World undoes the 0.5 scale, so the area is in scaled units: 800 becomes
             // 1600. pts[1] holds a size, which converts correctly only because the transform is a
