@@ -411,7 +411,8 @@ namespace Jalvenor.Bar
                 rect.Y += this.m_header_height;
 
 
-                g.FillRectangle(new SolidBrush(this.BackColor), rect);
+                using (SolidBrush brush = new SolidBrush(this.BackColor))
+                    g.FillRectangle(brush, rect);
 
                 DateTime start;
                 DateTime end;
@@ -471,9 +472,11 @@ namespace Jalvenor.Bar
             Rectangle rect2 = new Rectangle(rect.Left, rect.Top, rect.Width, m_header_height);
             if (!this.m_vscroll_draw)
             {
-                g.FillRectangle(new SolidBrush(m_header_back_color), rect2);
+                using (SolidBrush brush = new SolidBrush(m_header_back_color))
+                    g.FillRectangle(brush, rect2);
                 ControlPaint.DrawBorder3D(g, rect2, Border3DStyle.Raised);
-                g.DrawLine(new Pen(m_header_line_color), rect.Left, m_item_height, rect.Right, m_item_height);
+                using (Pen pen = new Pen(m_header_line_color))
+                    g.DrawLine(pen, rect.Left, m_item_height, rect.Right, m_item_height);
 
             }
 
@@ -502,17 +505,21 @@ namespace Jalvenor.Bar
                         strSize = g.MeasureString(sdata, this.Font);
                         x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
                         y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
-                        g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)(x + 1), (float)y);
-                        g.DrawLine(new Pen(m_header_line_color), rect.Left + (m_item_width_tmp * i), m_item_height, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
+                        using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                            g.DrawString(sdata, this.Font, brush, (float)(x + 1), (float)y);
+                        using (Pen pen = new Pen(m_header_line_color))
+                            g.DrawLine(pen, rect.Left + (m_item_width_tmp * i), m_item_height, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
                     }
                     if (d.Day == 1)
                     {
-                        g.DrawLine(new Pen(Color.DarkBlue), rect.Left + (m_item_width_tmp * i), rect.Top, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
+                        using (Pen pen = new Pen(Color.DarkBlue))
+                            g.DrawLine(pen, rect.Left + (m_item_width_tmp * i), rect.Top, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
                         sdata = string.Format("{0}/{1}", d.Year, d.Month);
                         strSize = g.MeasureString(sdata, this.Font);
                         x = rect2.Left + 5;
                         y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
-                        g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                        using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                            g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
                     }
                     else if (i == 0)
                     {
@@ -537,7 +544,8 @@ namespace Jalvenor.Bar
 
                             
                             y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
-                            g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                                g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
 
                         }
                     }
@@ -552,7 +560,8 @@ namespace Jalvenor.Bar
                     // The shading starts below the two header rows and extends to the bottom of
                     // the client area.
                     rect2 = new Rectangle(rect.Left + (i * m_item_width_tmp), rect.Top + (m_item_height * 2) + 1, m_item_width_tmp, rect.Height - (m_item_height * 2));
-                    g.FillRectangle(new SolidBrush(m_weekend_color), rect2);
+                    using (SolidBrush brush = new SolidBrush(m_weekend_color))
+                        g.FillRectangle(brush, rect2);
 
                 }
             }
@@ -856,8 +865,10 @@ namespace Jalvenor.Bar
         {
             if (type == BarType.RECT)
             {
-                g.FillRectangle(new HatchBrush(hstyle, color, this.BackColor), rect);
-                g.DrawRectangle(new Pen(color), rect);
+                using (HatchBrush brush = new HatchBrush(hstyle, color, this.BackColor))
+                    g.FillRectangle(brush, rect);
+                using (Pen pen = new Pen(color))
+                    g.DrawRectangle(pen, rect);
             }
             else
             {
@@ -865,6 +876,7 @@ namespace Jalvenor.Bar
                 pen.StartCap = LineCap.Flat;
                 pen.EndCap = LineCap.Flat;
                 g.DrawLine(pen, rect.Left, rect.Top + (rect.Height / 2), rect.Right, rect.Top + (rect.Height / 2));
+                pen.Dispose();
 
             }
 
