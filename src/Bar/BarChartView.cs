@@ -875,6 +875,7 @@ namespace Jalvenor.Bar
                 Pen pen = new Pen(color, (float)width);
                 pen.StartCap = LineCap.Flat;
                 pen.EndCap = LineCap.Flat;
+                pen.DashStyle = dstyle;
                 g.DrawLine(pen, rect.Left, rect.Top + (rect.Height / 2), rect.Right, rect.Top + (rect.Height / 2));
                 pen.Dispose();
 
