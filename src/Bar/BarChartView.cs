@@ -289,7 +289,8 @@ namespace Jalvenor.Bar
             this.m_currentContext = BufferedGraphicsManager.Current;
             // The back buffer is sized to the parent's client area, so init needs Parent to be
             // set. Drawing goes into this buffer, and OnPaint only copies it to the screen.
-            this.m_buffer = m_currentContext.Allocate(this.CreateGraphics(), m_buffer_rect);
+            using (Graphics g = this.CreateGraphics())
+                this.m_buffer = m_currentContext.Allocate(g, m_buffer_rect);
             m_inited = true;
         }
 
@@ -1510,10 +1511,12 @@ namespace Jalvenor.Bar
                 if ((m_buffer_rect.Width < rect.Width) || (m_buffer_rect.Height < rect.Height))
                 {
                     this.m_currentContext = null;
+                    this.m_buffer.Dispose();
                     this.m_buffer = null;
                     m_buffer_rect = rect;
                     this.m_currentContext = BufferedGraphicsManager.Current;
-                    this.m_buffer = m_currentContext.Allocate(this.CreateGraphics(), m_buffer_rect);
+                    using (Graphics g = this.CreateGraphics())
+                        this.m_buffer = m_currentContext.Allocate(g, m_buffer_rect);
                 }
             }
             resetHScrollInfo(false, true);
