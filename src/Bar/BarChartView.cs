@@ -1838,7 +1838,6 @@ namespace Jalvenor.Bar
                         drwaed_right = (rect2.Right > drwaed_right) ? rect2.Right : drwaed_right;
                         if (!item.Have_Childs)
                         {
-                            m_disp_items1.Add(new ItemRect(item, rect2));
                             drawTaskBar(g, rect2, color2, this.m_actual_bar_type, this.m_task_hatchstyle, this.m_actual_bar_style, this.m_actual_bar_width);
                             if (text.Length == 0)
                             {
