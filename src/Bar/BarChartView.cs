@@ -1618,7 +1618,7 @@ namespace Jalvenor.Bar
                 if (m_item_rate == 1.0)
                 {
                     sdata = d.Day.ToString();
-                    strSize = g.MeasureString(sdata, this.Font);
+                    strSize = g.MeasureString(sdata, font);
                     x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
                     y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
                     g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)(x + 1), (float)y);
@@ -1630,7 +1630,7 @@ namespace Jalvenor.Bar
                 {
                     g.DrawLine(new Pen(Color.DarkBlue), clientrect.Left + (item_width * i), clientrect.Top, clientrect.Left + (item_width * i), clientrect.Top + (item_height * 2));
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
-                    strSize = g.MeasureString(sdata, this.Font);
+                    strSize = g.MeasureString(sdata, font);
                     x = rect2.Left + 5;
                     y = clientrect.Top + (((int)item_height - (int)strSize.Height) / 2);
                     g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)x, (float)y);
@@ -1904,7 +1904,7 @@ namespace Jalvenor.Bar
 
                     if (text.Length > 0 && (drwaed_right != -9999))
                     {
-                        rect2 = new Rectangle(drwaed_right, rec_top, m_item_height, m_item_height);
+                        rect2 = new Rectangle(drwaed_right, rec_top, item_height, item_height);
                         drawLabel(g, text, rect2, this.Font);
                     }
 
