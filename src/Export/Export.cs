@@ -55,7 +55,7 @@ namespace Jalvenor.Export
                 {
                     format = ImageFormat.Png;
                 }
-                else if (conf.ExpImageExt.CompareTo("WMF") == 0)
+                else if (string.Compare(conf.ExpImageExt, "WMF", true) == 0)
                 {
                     format = ImageFormat.Wmf;
                 }

@@ -141,13 +141,12 @@ namespace Jalvenor.Export
             dlg.FilterIndex = 1;
 
             // The filter index is 1-based and follows the order of the Filter string above: 1 for
-            // BMP, 2 for PNG, 3 for WMF. The PNG match ignores case, while the WMF match is
-            // case-sensitive.
+            // BMP, 2 for PNG, 3 for WMF. Both matches ignore case.
             if (string.Compare(m_appconf.ExpImageExt, "PNG", true) == 0)
             {
                 dlg.FilterIndex = 2;
             }
-            else if (m_appconf.ExpImageExt.CompareTo("WMF") == 0)
+            else if (string.Compare(m_appconf.ExpImageExt, "WMF", true) == 0)
             {
                 dlg.FilterIndex = 3;
             }
