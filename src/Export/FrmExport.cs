@@ -158,6 +158,7 @@ namespace Jalvenor.Export
             {
                 txtPath.Text = dlg.FileName;
             }
+            dlg.Dispose();
 
             // Runs even when the file dialog is cancelled, so the OK state always matches the
             // current text.
