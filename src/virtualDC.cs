@@ -86,8 +86,11 @@ namespace Jalvenor
 			m_buffer_rect = m_ctrl.ClientRectangle;
 			m_currentContext1 = new BufferedGraphicsContext();
 			m_currentContext2 = new BufferedGraphicsContext();
-			m_buffer1 = m_currentContext1.Allocate(m_ctrl.CreateGraphics(), m_buffer_rect);
-			m_buffer2 = m_currentContext2.Allocate(m_ctrl.CreateGraphics(), m_buffer_rect);
+			using (Graphics g = m_ctrl.CreateGraphics())
+			{
+				m_buffer1 = m_currentContext1.Allocate(g, m_buffer_rect);
+				m_buffer2 = m_currentContext2.Allocate(g, m_buffer_rect);
+			}
 
 			//Set initialized
 			m_inited = true;
@@ -128,9 +131,12 @@ namespace Jalvenor
 
 				m_currentContext1 = new BufferedGraphicsContext();
 				m_currentContext2 = new BufferedGraphicsContext();
-				m_buffer1 = m_currentContext1.Allocate(m_ctrl.CreateGraphics(), m_buffer_rect);
+				using (Graphics g = m_ctrl.CreateGraphics())
+				{
+					m_buffer1 = m_currentContext1.Allocate(g, m_buffer_rect);
 
-				m_buffer2 = m_currentContext2.Allocate(m_ctrl.CreateGraphics(), m_buffer_rect);
+					m_buffer2 = m_currentContext2.Allocate(g, m_buffer_rect);
+				}
 			}
 			else
 			{
