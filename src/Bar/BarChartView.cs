@@ -289,7 +289,8 @@ namespace Jalvenor.Bar
             this.m_currentContext = BufferedGraphicsManager.Current;
             // The back buffer is sized to the parent's client area, so init needs Parent to be
             // set. Drawing goes into this buffer, and OnPaint only copies it to the screen.
-            this.m_buffer = m_currentContext.Allocate(this.CreateGraphics(), m_buffer_rect);
+            using (Graphics g = this.CreateGraphics())
+                this.m_buffer = m_currentContext.Allocate(g, m_buffer_rect);
             m_inited = true;
         }
 
@@ -411,7 +412,8 @@ namespace Jalvenor.Bar
                 rect.Y += this.m_header_height;
 
 
-                g.FillRectangle(new SolidBrush(this.BackColor), rect);
+                using (SolidBrush brush = new SolidBrush(this.BackColor))
+                    g.FillRectangle(brush, rect);
 
                 DateTime start;
                 DateTime end;
@@ -471,9 +473,11 @@ namespace Jalvenor.Bar
             Rectangle rect2 = new Rectangle(rect.Left, rect.Top, rect.Width, m_header_height);
             if (!this.m_vscroll_draw)
             {
-                g.FillRectangle(new SolidBrush(m_header_back_color), rect2);
+                using (SolidBrush brush = new SolidBrush(m_header_back_color))
+                    g.FillRectangle(brush, rect2);
                 ControlPaint.DrawBorder3D(g, rect2, Border3DStyle.Raised);
-                g.DrawLine(new Pen(m_header_line_color), rect.Left, m_item_height, rect.Right, m_item_height);
+                using (Pen pen = new Pen(m_header_line_color))
+                    g.DrawLine(pen, rect.Left, m_item_height, rect.Right, m_item_height);
 
             }
 
@@ -502,17 +506,21 @@ namespace Jalvenor.Bar
                         strSize = g.MeasureString(sdata, this.Font);
                         x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
                         y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
-                        g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)(x + 1), (float)y);
-                        g.DrawLine(new Pen(m_header_line_color), rect.Left + (m_item_width_tmp * i), m_item_height, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
+                        using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                            g.DrawString(sdata, this.Font, brush, (float)(x + 1), (float)y);
+                        using (Pen pen = new Pen(m_header_line_color))
+                            g.DrawLine(pen, rect.Left + (m_item_width_tmp * i), m_item_height, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
                     }
                     if (d.Day == 1)
                     {
-                        g.DrawLine(new Pen(Color.DarkBlue), rect.Left + (m_item_width_tmp * i), rect.Top, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
+                        using (Pen pen = new Pen(Color.DarkBlue))
+                            g.DrawLine(pen, rect.Left + (m_item_width_tmp * i), rect.Top, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
                         sdata = string.Format("{0}/{1}", d.Year, d.Month);
                         strSize = g.MeasureString(sdata, this.Font);
                         x = rect2.Left + 5;
                         y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
-                        g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                        using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                            g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
                     }
                     else if (i == 0)
                     {
@@ -537,7 +545,8 @@ namespace Jalvenor.Bar
 
                             
                             y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
-                            g.DrawString(sdata, this.Font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                                g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
 
                         }
                     }
@@ -552,7 +561,8 @@ namespace Jalvenor.Bar
                     // The shading starts below the two header rows and extends to the bottom of
                     // the client area.
                     rect2 = new Rectangle(rect.Left + (i * m_item_width_tmp), rect.Top + (m_item_height * 2) + 1, m_item_width_tmp, rect.Height - (m_item_height * 2));
-                    g.FillRectangle(new SolidBrush(m_weekend_color), rect2);
+                    using (SolidBrush brush = new SolidBrush(m_weekend_color))
+                        g.FillRectangle(brush, rect2);
 
                 }
             }
@@ -856,15 +866,19 @@ namespace Jalvenor.Bar
         {
             if (type == BarType.RECT)
             {
-                g.FillRectangle(new HatchBrush(hstyle, color, this.BackColor), rect);
-                g.DrawRectangle(new Pen(color), rect);
+                using (HatchBrush brush = new HatchBrush(hstyle, color, this.BackColor))
+                    g.FillRectangle(brush, rect);
+                using (Pen pen = new Pen(color))
+                    g.DrawRectangle(pen, rect);
             }
             else
             {
                 Pen pen = new Pen(color, (float)width);
                 pen.StartCap = LineCap.Flat;
                 pen.EndCap = LineCap.Flat;
+                pen.DashStyle = dstyle;
                 g.DrawLine(pen, rect.Left, rect.Top + (rect.Height / 2), rect.Right, rect.Top + (rect.Height / 2));
+                pen.Dispose();
 
             }
 
@@ -1497,10 +1511,12 @@ namespace Jalvenor.Bar
                 if ((m_buffer_rect.Width < rect.Width) || (m_buffer_rect.Height < rect.Height))
                 {
                     this.m_currentContext = null;
+                    this.m_buffer.Dispose();
                     this.m_buffer = null;
                     m_buffer_rect = rect;
                     this.m_currentContext = BufferedGraphicsManager.Current;
-                    this.m_buffer = m_currentContext.Allocate(this.CreateGraphics(), m_buffer_rect);
+                    using (Graphics g = this.CreateGraphics())
+                        this.m_buffer = m_currentContext.Allocate(g, m_buffer_rect);
                 }
             }
             resetHScrollInfo(false, true);
@@ -1602,7 +1618,7 @@ namespace Jalvenor.Bar
                 if (m_item_rate == 1.0)
                 {
                     sdata = d.Day.ToString();
-                    strSize = g.MeasureString(sdata, this.Font);
+                    strSize = g.MeasureString(sdata, font);
                     x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
                     y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
                     g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)(x + 1), (float)y);
@@ -1614,7 +1630,7 @@ namespace Jalvenor.Bar
                 {
                     g.DrawLine(new Pen(Color.DarkBlue), clientrect.Left + (item_width * i), clientrect.Top, clientrect.Left + (item_width * i), clientrect.Top + (item_height * 2));
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
-                    strSize = g.MeasureString(sdata, this.Font);
+                    strSize = g.MeasureString(sdata, font);
                     x = rect2.Left + 5;
                     y = clientrect.Top + (((int)item_height - (int)strSize.Height) / 2);
                     g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)x, (float)y);
@@ -1822,7 +1838,6 @@ namespace Jalvenor.Bar
                         drwaed_right = (rect2.Right > drwaed_right) ? rect2.Right : drwaed_right;
                         if (!item.Have_Childs)
                         {
-                            m_disp_items1.Add(new ItemRect(item, rect2));
                             drawTaskBar(g, rect2, color2, this.m_actual_bar_type, this.m_task_hatchstyle, this.m_actual_bar_style, this.m_actual_bar_width);
                             if (text.Length == 0)
                             {
@@ -1889,7 +1904,7 @@ namespace Jalvenor.Bar
 
                     if (text.Length > 0 && (drwaed_right != -9999))
                     {
-                        rect2 = new Rectangle(drwaed_right, rec_top, m_item_height, m_item_height);
+                        rect2 = new Rectangle(drwaed_right, rec_top, item_height, item_height);
                         drawLabel(g, text, rect2, this.Font);
                     }
 
