@@ -103,9 +103,10 @@ namespace Jalvenor.Print
             int clnt_y = Convert.ToInt32(Convert.ToDouble(PrintOfsY) / Convert.ToDouble(POWy) * 100);
 
             Point[] pts = new Point[2];
-            pts[0] = new Point(clnt_x, clnt_y);
-            // The second point is the printable size: HORZRES and VERTRES already leave out the
-            // hard margins.
+            // The page's Graphics starts at the printable corner (PrintDocument.OriginAtMargins is
+            // false), and HORZRES and VERTRES are the printable size, the hard margins already left
+            // out; so the area is that size from the origin, and the offsets are not added again.
+            pts[0] = new Point(0, 0);
             pts[1] = new Point(page_w, page_h);
 
             // Page-to-World undoes the 0.5 scale, so the area is in scaled units: 800 becomes
