@@ -124,7 +124,7 @@ namespace Jalvenor
             ComboItem com       = (ComboItem)comboBox1.SelectedItem;
 
             // items processing (displayed rows, i is the display index)
-            for (int i = m_index + 1; i < m_items.DispCount; i++)
+            for (int i = m_index + 1; com != null && i < m_items.DispCount; i++)
             {
                 Item item   = m_items.DispItem(i);
                 string smap = m_prjlist.getItemValue(item, com.column);

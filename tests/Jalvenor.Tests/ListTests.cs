@@ -266,6 +266,14 @@ namespace Jalvenor.Tests
                 // Draw is hidden under the folded Design, so the current row stays.
                 Assert.Same(list.items[text == "Draw" ? 0 : 3], list.CurrentItem);
             }
+            // With the task column hidden no column is chosen, and a search finds nothing.
+            list.Columns.getColumn(ColumnType.TEXT).Disp = false;
+            bool searched = false;
+            Answering(() => Click(form, "searchToolStripMenuItem"), f => {
+                try { ((Button)f.AcceptButton).PerformClick(); searched = true; } finally { f.Close(); }
+            });
+            Assert.True(searched);
+            Assert.Same(list.items[3], list.CurrentItem);
             Quit(form);
         }
 
