@@ -881,7 +881,7 @@ namespace Jalvenor
 		}
 
 		/// <summary>
-		/// Returns false when the user cancels the save question, or the Save As it leads to. After
+		/// Returns false when the user cancels the save question, or the save it leads to fails. After
 		/// Yes, a NEW document goes through Save As, and the calendar is marked as changed so it is
 		/// written next to the newly chosen file. The calendar is saved on its own even when only it
 		/// has changed.
@@ -899,7 +899,9 @@ namespace Jalvenor
 					}else if(dr == DialogResult.Yes){
 						if( treeListView1.Changed){
 							if( m_doc_status == DocStatus.LOADED){
-								saveDoc();
+								if( !saveDoc()){
+									return false;
+								}
 							}else if( m_doc_status == DocStatus.NEW){
 								if( !saveDocAs()){
 									return false;
@@ -1029,7 +1031,11 @@ namespace Jalvenor
 			return ret;
 		}
 
-		private void saveDoc()
+		/// <summary>
+		/// Returns whether the document was written; the save question's callers go no further
+		/// when it was not.
+		/// </summary>
+		private bool saveDoc()
 		{
 			setStatusTextEmpty();
 
@@ -1061,6 +1067,7 @@ namespace Jalvenor
 					treeListView1.Changed = false;
 				}
 			}
+			return ret;
 		}
 
 		private void saveCalendar()
@@ -1678,7 +1685,7 @@ namespace Jalvenor
 					if( dr == DialogResult.Yes){
 						if( treeListView1.Changed){
 							if( m_doc_status == DocStatus.LOADED){
-								saveDoc();
+								e.Cancel = !saveDoc();
 							}else if( m_doc_status == DocStatus.NEW){
 								e.Cancel = !saveDocAs();
 								m_calender.Changed = true;

@@ -114,6 +114,14 @@ namespace Jalvenor.Tests
 
             Answering(() => Click(form, "newToolStripMenuItem"), Reply(DialogResult.Cancel));
             Assert.Equal("Plan", list.items[0].Text);
+            // A save that fails (a folder has taken the file's name) leaves the window and its edits.
+            File.Delete(file);
+            Directory.CreateDirectory(file);
+            Answering(() => Click(form, "newToolStripMenuItem"), Reply(DialogResult.Yes), Reply(DialogResult.OK));
+            Answering(() => Click(form, "exitToolStripMenuItem"), Reply(DialogResult.Yes), Reply(DialogResult.OK));
+            Assert.False(form.IsDisposed);
+            Assert.Equal("Plan", list.items[0].Text);
+            Directory.Delete(file);
             Answering(() => Click(form, "newToolStripMenuItem"), Reply(DialogResult.Yes));
             Assert.False(list.items[0].Enabled);
             Assert.Contains("Text=\"Plan\"", File.ReadAllText(file));
