@@ -543,7 +543,7 @@ namespace Jalvenor {
 						Common.ShowErrorMsg(m_parent, Properties.Resources.MSGID_CANNOT_SAVE_FOR_READONLY, filename);
 						return success;
 					}
-					FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
+					FileStream fs = File.Open(filename, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
 					fs.Close();
 					success = true;
 				}
