@@ -655,6 +655,9 @@ namespace Jalvenor {
 				Common.PrintErr("Doc::Save {0}", ex.Message);
 				success = false;
 			}
+			if (!success && fs != null) {
+				fs.Close();
+			}
 
 			if (success) {
 				m_changed = false;
