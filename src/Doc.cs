@@ -1039,6 +1039,9 @@ namespace Jalvenor {
 				}
 				m_items.Calender = m_calender;
 				m_items.regularization();
+				m_items.OnChangeDispCount += new EventHandler(Items_OnChangeDispCount);
+				m_items.OnItemChanged += new EventHandler(Items_OnItemChanged);
+				m_items.OnItemChecked += new EventHandler<ItemEvtArgs>(Items_OnItemChecked);
 
 				// View position fields are restored together with the data, so the grid scroll and
 				// selection match the restored state.
