@@ -293,11 +293,12 @@ namespace Jalvenor
         }
 
         // Written in the system default code page; the same file is read back by XmlDocument.Load.
-        XmlTextWriter xw = new XmlTextWriter(filename, System.Text.Encoding.Default);
-        xw.Formatting = Formatting.Indented;
-        xw.Indentation = 4;
-        doc.Save(xw);
-        xw.Close();
+        using (XmlTextWriter xw = new XmlTextWriter(filename, System.Text.Encoding.Default))
+        {
+          xw.Formatting = Formatting.Indented;
+          xw.Indentation = 4;
+          doc.Save(xw);
+        }
 
         ret = true;
       }

@@ -100,11 +100,11 @@ namespace Jalvenor
 				}
 				doc.DocumentElement.AppendChild(elm);
 
-				XmlTextWriter w = new XmlTextWriter(filename, System.Text.Encoding.Default);
-				w.Formatting = Formatting.Indented;
-				w.Indentation = 4;
-				doc.Save(w);
-				w.Close();
+				using (XmlTextWriter w = new XmlTextWriter(filename, System.Text.Encoding.Default)) {
+					w.Formatting = Formatting.Indented;
+					w.Indentation = 4;
+					doc.Save(w);
+				}
 				ret = true;
 			} catch (Exception e) {
 				Common.printErr("ResourceItem:Save {0}", e.Message);

@@ -568,13 +568,11 @@ namespace Jalvenor {
 				
 				// Encoding.Default is the system ANSI code page, so characters outside it may not
 				// survive the save.
-				XmlTextWriter w = new XmlTextWriter(filename,System.Text.Encoding.Default );
-				w.Formatting = Formatting.Indented;
-				w.Indentation = 4;
-				doc.Save(w);
-				// Close is reached only on success; if Save throws, the writer stays open until
-				// collected.
-				w.Close();
+				using(XmlTextWriter w = new XmlTextWriter(filename,System.Text.Encoding.Default )){
+					w.Formatting = Formatting.Indented;
+					w.Indentation = 4;
+					doc.Save(w);
+				}
 				ret = true;
 			}catch(Exception e){
 				ErrMessage = e.Message ;
