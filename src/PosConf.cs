@@ -103,10 +103,12 @@ namespace Jalvenor
             {
                 if (File.Exists(f))
                 {
-                    FileStream fs = new FileStream(f, FileMode.Open, FileAccess.Read);
-                    XmlSerializer serializer = new XmlSerializer(typeof(PosConf));
-                    object o = serializer.Deserialize(fs);
-                    fs.Close();
+                    object o;
+                    using (FileStream fs = new FileStream(f, FileMode.Open, FileAccess.Read))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(PosConf));
+                        o = serializer.Deserialize(fs);
+                    }
                     // Replaces the singleton as a whole, so references taken earlier through
                     // Instance still point to the old object.
                     Instance = (PosConf)o;
