@@ -1007,10 +1007,8 @@ namespace Jalvenor
 
 						if( ret)
 						{
-							// Only the second resource save result is kept, so a failure of the
-							// first is not reported.
 							ret = ResourceItem.Save(saveFileDialog.FileName, m_res_items1);
-							ret = ResourceItem.Save(saveFileDialog.FileName, m_res_items2);
+							ret = ret && ResourceItem.Save(saveFileDialog.FileName, m_res_items2);
 						}
 					}
 					this.Cursor = Cursors.Default;
@@ -1055,7 +1053,7 @@ namespace Jalvenor
 					if( ret)
 					{
 						ret = ResourceItem.Save(m_filename, m_res_items1);
-						ret = ResourceItem.Save(m_filename, m_res_items2);
+						ret = ret && ResourceItem.Save(m_filename, m_res_items2);
 					}
 				}
 				this.Cursor = Cursors.Default;
