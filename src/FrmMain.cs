@@ -1755,11 +1755,10 @@ namespace Jalvenor
 
 		private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
-			// Every item in this toolbar must be a ToolStripButton. Any other kind, such as the
-			// numeric field, makes the cast throw, and that error and any error from a handler are
-			// silently dropped here.
+			// Only the buttons run a command; another kind of item, such as the numeric field,
+			// matches none. An error from a command is shown to the user.
 			try{
-				ToolStripButton sender2 = (ToolStripButton)e.ClickedItem;
+				ToolStripButton sender2 = e.ClickedItem as ToolStripButton;
 				if( sender2 == toolStripButton1){
 					createDoc();
 				}else if( sender2 == toolStripButton2){
@@ -1823,8 +1822,9 @@ namespace Jalvenor
 				}else if(sender2 == btnStartTask){
 					Start_Actual();
 				}
-			}catch(System.Exception)
+			}catch(System.Exception ex)
 			{
+				Common.ShowErrorMsg(this, "{0}", ex.Message);
 				return;
 			}
 		}
