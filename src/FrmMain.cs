@@ -496,6 +496,7 @@ namespace Jalvenor
 				{
 					FrmTaskResource frmTaskResource = new FrmTaskResource();
 					System.Windows.Forms.DialogResult dr = frmTaskResource.ShowDialog(this, targets, m_res_items1);
+					frmTaskResource.Dispose();
 
 					if( dr == DialogResult.OK)
 					{
@@ -525,7 +526,7 @@ namespace Jalvenor
 					setStatusText(b,Jalvenor.Properties.Resources.MSGID_UPDATE_ITEM,Jalvenor.Properties.Resources.MSGID_CANNOT_UPDATE_ITEM);
 				}
 				
-				dlg = null;
+				dlg.Dispose();
 			}
 		}
 
@@ -577,6 +578,7 @@ namespace Jalvenor
 					int		delta;
 					FrmTaskPos frm = new FrmTaskPos();
 					DialogResult ret = frm.ShowDialog(this, s>1, min, min_dt_move, max_dt_move,out f, out delta);
+					frm.Dispose();
 					moved = ret == DialogResult.OK;
 					if( moved)
 					{
@@ -717,6 +719,7 @@ namespace Jalvenor
 
 			FrmCalendar		form = new FrmCalendar();
 			DialogResult dr = form.ShowDialog( this, ref m_calender);
+			form.Dispose();
 
 			// The calendar is saved as the default only after a second confirmation. With no
 			// document open it is not marked as changed, because there is no .cal file to save it
@@ -818,6 +821,7 @@ namespace Jalvenor
 					Common.ShowErrorMsg(this,Properties.Resources.MSGID_E_OPEN,openFileDialog1.FileName);
 				}
 			}
+			openFileDialog1.Dispose();
 		}
 
 		/// <summary>
@@ -1025,6 +1029,7 @@ namespace Jalvenor
 						Common.ShowErrorMsg(this,Properties.Resources.MSGID_E_SAVE,saveFileDialog.FileName);
 					}
 				}
+				saveFileDialog.Dispose();
 			}
 			return ret;
 		}
@@ -1121,6 +1126,7 @@ namespace Jalvenor
 
 			FrmColumn frmColumn = new FrmColumn();
 			bool ret = frmColumn.ShowDialog(this, ref cols);
+			frmColumn.Dispose();
 
 			if( ret){
 				// The splitter is moved to the total width of the visible columns once the column
@@ -1327,6 +1333,7 @@ namespace Jalvenor
 			FrmConf	dlg = new FrmConf();
 
 			bool ret = dlg.ShowDialog(this, treeListView1.Columns, ref m_appconf);
+			dlg.Dispose();
 
 			if( ret)
 			{
@@ -1923,6 +1930,7 @@ namespace Jalvenor
 
 			FrmAbout	dlg = new FrmAbout();
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 
 		private void Res2ToolStripMenuItem_DropDownOpening(object sender, System.EventArgs e)
@@ -1984,6 +1992,7 @@ namespace Jalvenor
 				treeListView1.Refresh();
 				barChartView1.Refresh();
 			}
+			frmResource.Dispose();
 		}
 
 		private void Res2ToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -2012,6 +2021,7 @@ namespace Jalvenor
 				treeListView1.Refresh();
 				barChartView1.Refresh();
 			}
+			frmResource.Dispose();
 		}
 
 		private void MID_CUT_Click(object sender, System.EventArgs e)
@@ -2146,6 +2156,7 @@ namespace Jalvenor
 		{
 			FrmSearch frmSearch = new FrmSearch();
 			frmSearch.ShowDialog(this, treeListView1, treeListView1.Columns, treeListView1.items);
+			frmSearch.Dispose();
 		}
 
 		private void FrmMain_Shown(object sender, EventArgs e)
