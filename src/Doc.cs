@@ -543,7 +543,7 @@ namespace Jalvenor {
 						Common.ShowErrorMsg(m_parent, Properties.Resources.MSGID_CANNOT_SAVE_FOR_READONLY, filename);
 						return success;
 					}
-					FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
+					FileStream fs = File.Open(filename, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
 					fs.Close();
 					success = true;
 				}
@@ -654,6 +654,9 @@ namespace Jalvenor {
 			catch (Exception ex) {
 				Common.PrintErr("Doc::Save {0}", ex.Message);
 				success = false;
+			}
+			if (!success && fs != null) {
+				fs.Close();
 			}
 
 			if (success) {
@@ -1036,6 +1039,9 @@ namespace Jalvenor {
 				}
 				m_items.Calender = m_calender;
 				m_items.regularization();
+				m_items.OnChangeDispCount += new EventHandler(Items_OnChangeDispCount);
+				m_items.OnItemChanged += new EventHandler(Items_OnItemChanged);
+				m_items.OnItemChecked += new EventHandler<ItemEvtArgs>(Items_OnItemChecked);
 
 				// View position fields are restored together with the data, so the grid scroll and
 				// selection match the restored state.

@@ -496,6 +496,7 @@ namespace Jalvenor
 				{
 					FrmTaskResource frmTaskResource = new FrmTaskResource();
 					System.Windows.Forms.DialogResult dr = frmTaskResource.ShowDialog(this, targets, m_res_items1);
+					frmTaskResource.Dispose();
 
 					if( dr == DialogResult.OK)
 					{
@@ -525,7 +526,7 @@ namespace Jalvenor
 					setStatusText(b,Jalvenor.Properties.Resources.MSGID_UPDATE_ITEM,Jalvenor.Properties.Resources.MSGID_CANNOT_UPDATE_ITEM);
 				}
 				
-				dlg = null;
+				dlg.Dispose();
 			}
 		}
 
@@ -577,6 +578,7 @@ namespace Jalvenor
 					int		delta;
 					FrmTaskPos frm = new FrmTaskPos();
 					DialogResult ret = frm.ShowDialog(this, s>1, min, min_dt_move, max_dt_move,out f, out delta);
+					frm.Dispose();
 					moved = ret == DialogResult.OK;
 					if( moved)
 					{
@@ -717,6 +719,7 @@ namespace Jalvenor
 
 			FrmCalendar		form = new FrmCalendar();
 			DialogResult dr = form.ShowDialog( this, ref m_calender);
+			form.Dispose();
 
 			// The calendar is saved as the default only after a second confirmation. With no
 			// document open it is not marked as changed, because there is no .cal file to save it
@@ -818,6 +821,7 @@ namespace Jalvenor
 					Common.ShowErrorMsg(this,Properties.Resources.MSGID_E_OPEN,openFileDialog1.FileName);
 				}
 			}
+			openFileDialog1.Dispose();
 		}
 
 		/// <summary>
@@ -881,7 +885,7 @@ namespace Jalvenor
 		}
 
 		/// <summary>
-		/// Returns false when the user cancels the save question, or the Save As it leads to. After
+		/// Returns false when the user cancels the save question, or the save it leads to fails. After
 		/// Yes, a NEW document goes through Save As, and the calendar is marked as changed so it is
 		/// written next to the newly chosen file. The calendar is saved on its own even when only it
 		/// has changed.
@@ -899,7 +903,9 @@ namespace Jalvenor
 					}else if(dr == DialogResult.Yes){
 						if( treeListView1.Changed){
 							if( m_doc_status == DocStatus.LOADED){
-								saveDoc();
+								if( !saveDoc()){
+									return false;
+								}
 							}else if( m_doc_status == DocStatus.NEW){
 								if( !saveDocAs()){
 									return false;
@@ -1005,10 +1011,8 @@ namespace Jalvenor
 
 						if( ret)
 						{
-							// Only the second resource save result is kept, so a failure of the
-							// first is not reported.
 							ret = ResourceItem.Save(saveFileDialog.FileName, m_res_items1);
-							ret = ResourceItem.Save(saveFileDialog.FileName, m_res_items2);
+							ret = ret && ResourceItem.Save(saveFileDialog.FileName, m_res_items2);
 						}
 					}
 					this.Cursor = Cursors.Default;
@@ -1025,11 +1029,16 @@ namespace Jalvenor
 						Common.ShowErrorMsg(this,Properties.Resources.MSGID_E_SAVE,saveFileDialog.FileName);
 					}
 				}
+				saveFileDialog.Dispose();
 			}
 			return ret;
 		}
 
-		private void saveDoc()
+		/// <summary>
+		/// Returns whether the document was written; the save question's callers go no further
+		/// when it was not.
+		/// </summary>
+		private bool saveDoc()
 		{
 			setStatusTextEmpty();
 
@@ -1049,7 +1058,7 @@ namespace Jalvenor
 					if( ret)
 					{
 						ret = ResourceItem.Save(m_filename, m_res_items1);
-						ret = ResourceItem.Save(m_filename, m_res_items2);
+						ret = ret && ResourceItem.Save(m_filename, m_res_items2);
 					}
 				}
 				this.Cursor = Cursors.Default;
@@ -1061,6 +1070,7 @@ namespace Jalvenor
 					treeListView1.Changed = false;
 				}
 			}
+			return ret;
 		}
 
 		private void saveCalendar()
@@ -1116,6 +1126,7 @@ namespace Jalvenor
 
 			FrmColumn frmColumn = new FrmColumn();
 			bool ret = frmColumn.ShowDialog(this, ref cols);
+			frmColumn.Dispose();
 
 			if( ret){
 				// The splitter is moved to the total width of the visible columns once the column
@@ -1322,6 +1333,7 @@ namespace Jalvenor
 			FrmConf	dlg = new FrmConf();
 
 			bool ret = dlg.ShowDialog(this, treeListView1.Columns, ref m_appconf);
+			dlg.Dispose();
 
 			if( ret)
 			{
@@ -1678,7 +1690,7 @@ namespace Jalvenor
 					if( dr == DialogResult.Yes){
 						if( treeListView1.Changed){
 							if( m_doc_status == DocStatus.LOADED){
-								saveDoc();
+								e.Cancel = !saveDoc();
 							}else if( m_doc_status == DocStatus.NEW){
 								e.Cancel = !saveDocAs();
 								m_calender.Changed = true;
@@ -1750,11 +1762,10 @@ namespace Jalvenor
 
 		private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
-			// Every item in this toolbar must be a ToolStripButton. Any other kind, such as the
-			// numeric field, makes the cast throw, and that error and any error from a handler are
-			// silently dropped here.
+			// Only the buttons run a command; another kind of item, such as the numeric field,
+			// matches none. An error from a command is shown to the user.
 			try{
-				ToolStripButton sender2 = (ToolStripButton)e.ClickedItem;
+				ToolStripButton sender2 = e.ClickedItem as ToolStripButton;
 				if( sender2 == toolStripButton1){
 					createDoc();
 				}else if( sender2 == toolStripButton2){
@@ -1818,8 +1829,9 @@ namespace Jalvenor
 				}else if(sender2 == btnStartTask){
 					Start_Actual();
 				}
-			}catch(System.Exception)
+			}catch(System.Exception ex)
 			{
+				Common.ShowErrorMsg(this, "{0}", ex.Message);
 				return;
 			}
 		}
@@ -1918,6 +1930,7 @@ namespace Jalvenor
 
 			FrmAbout	dlg = new FrmAbout();
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 
 		private void Res2ToolStripMenuItem_DropDownOpening(object sender, System.EventArgs e)
@@ -1979,6 +1992,7 @@ namespace Jalvenor
 				treeListView1.Refresh();
 				barChartView1.Refresh();
 			}
+			frmResource.Dispose();
 		}
 
 		private void Res2ToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -2007,6 +2021,7 @@ namespace Jalvenor
 				treeListView1.Refresh();
 				barChartView1.Refresh();
 			}
+			frmResource.Dispose();
 		}
 
 		private void MID_CUT_Click(object sender, System.EventArgs e)
@@ -2141,6 +2156,7 @@ namespace Jalvenor
 		{
 			FrmSearch frmSearch = new FrmSearch();
 			frmSearch.ShowDialog(this, treeListView1, treeListView1.Columns, treeListView1.items);
+			frmSearch.Dispose();
 		}
 
 		private void FrmMain_Shown(object sender, EventArgs e)
