@@ -318,7 +318,10 @@ namespace Jalvenor
 		public bool load_default()
 		{
 			string profilePath = Common.UserAppDataPath + "\\Jalvenor.cal";
-			bool result = File.Exists(profilePath);
+			// A user's file that does not load is not saved over: the defaults below are then
+			// used without being written to it.
+			bool kept = File.Exists(profilePath);
+			bool result = kept;
 			if (result)
 			{
 				result = load(profilePath);
@@ -330,7 +333,7 @@ namespace Jalvenor
 				if (result)
 				{
 					result = load(programPath);
-					if (result)
+					if (result && !kept)
 					{
 						result = this.save(profilePath);
 					}
@@ -342,7 +345,7 @@ namespace Jalvenor
 				int min = nowDayime.Year;
 				int max = min + 2;
 				this.init(min, max);
-				result = this.save(profilePath);
+				result = kept || this.save(profilePath);
 			}
 			return result;
 		}

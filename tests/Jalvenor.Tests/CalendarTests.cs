@@ -61,6 +61,13 @@ namespace Jalvenor.Tests
                 MyCalender back = new MyCalender();
                 Assert.True(back.load_default());
                 Assert.True(back.IsHoliday(day));
+
+                // A month typed in by hand with a doubled comma: the user's file is not saved over.
+                string file = Path.Combine(home, "Jalvenor", "Jalvenor.cal");
+                File.AppendAllText(file, "[209901]\r\ndays=3,,4\r\n");
+                string text = File.ReadAllText(file);
+                Assert.True(new MyCalender().load_default());
+                Assert.Equal(text, File.ReadAllText(file));
             }
             finally
             {
