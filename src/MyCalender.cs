@@ -246,6 +246,11 @@ namespace Jalvenor
 
 						resetHoliday(Year, Month, ints);
 					}
+					else
+					{
+						// A month saved with an empty list keeps no holidays.
+						resetHoliday(Convert.ToInt32(YearMonth.Substring(0, 4)), Convert.ToInt32(YearMonth.Substring(4, 2)), new int[0]);
+					}
 				}
 				ret = true;
 			}
@@ -261,7 +266,7 @@ namespace Jalvenor
 			try
 			{
 				// The file is deleted first because WritePrivateProfileString only adds or updates
-				// keys. Months that are now empty would otherwise keep their old lists.
+				// keys. Months no longer in the calendar would otherwise keep their old lists.
 				if (File.Exists(filename))
 				{
 					File.Delete(filename);
@@ -271,8 +276,8 @@ namespace Jalvenor
 					MyYaerCalender myYearCal = de.Value as MyYaerCalender;
 					foreach (MyMonthCalender myMonthCal in myYearCal.Month)
 					{
-						// Months with no holidays are not written. On load such a month falls back
-						// to weekend defaults, so an empty month is not kept as empty.
+						// A month with no holidays is written with an empty list, so that on load it
+						// stays empty instead of falling back to weekend defaults.
 						if (myMonthCal.Holidays.Count > 0)
 						{
 							int[] days = new int[myMonthCal.Holidays.Count];
@@ -284,6 +289,10 @@ namespace Jalvenor
 							}
 							string Hdays = string.Join(",", list);
 							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", Hdays, filename);
+						}
+						else
+						{
+							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", "", filename);
 						}
 					}
 				}

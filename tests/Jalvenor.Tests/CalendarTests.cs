@@ -14,6 +14,7 @@ namespace Jalvenor.Tests
             cal.init(2026, 2027);
             cal.addHoliday(new DateTime(2026, 5, 4));
             cal.resetHoliday(2027, 1, new int[] { 1, 2, 3 });
+            cal.resetHoliday(2027, 2, new int[0]);
             return cal;
         }
 
