@@ -22,8 +22,8 @@ namespace Jalvenor.Cmn
         private const int VK_DOWN = 0x28;
 
         /// <summary>
-        /// When true OnPaint repaints every cell; when false only the two dates held in m_drawdt
-        /// are repainted.
+        /// When true OnPaint repaints every cell; when false only the dates held in m_drawdt are
+        /// repainted.
         /// </summary>
         private bool redraw = true;
 
@@ -33,8 +33,8 @@ namespace Jalvenor.Cmn
         /// </summary>
         private DateTime m_cur_date = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day);
         /// <summary>
-        /// Holds exactly the two dates to repaint on a partial draw, old then new; it is cleared
-        /// after each paint.
+        /// Holds the dates to repaint on a partial draw, old then new for each move, the first being
+        /// the date last painted; it is cleared after each paint.
         /// </summary>
         private List<DateTime> m_drawdt = new List<DateTime>();
         /// <summary>
@@ -201,7 +201,7 @@ namespace Jalvenor.Cmn
                     if( ! redraw)
                     {
                         //前月との兼ね合いを見て書くのを取りやめるかどうか決める
-                        if (m_drawdt[0] != dt && m_drawdt[1] != dt)
+                        if (!m_drawdt.Contains(dt))
                         {
                             continue;
                         }
@@ -298,11 +298,15 @@ namespace Jalvenor.Cmn
                 m_cur_date = m_cur_date.AddDays(val);
                 m_drawdt.Add(m_cur_date);
     
-                // Partial redraw only when old and new dates share a month; crossing a month
-                // boundary keeps redraw true so the whole grid is rebuilt.
-                if (m_drawdt[0].Year == m_drawdt[1].Year && m_drawdt[0].Month == m_drawdt[1].Month)
+                // Partial redraw only when the new date shares the month of the date last painted;
+                // a move into another month sets redraw back to true so the whole grid is rebuilt.
+                if (m_drawdt[0].Year == m_cur_date.Year && m_drawdt[0].Month == m_cur_date.Month)
                 {
                    redraw = false;
+                }
+                else
+                {
+                   redraw = true;
                 }
                 this.Invalidate(false);
             }
@@ -455,7 +459,7 @@ namespace Jalvenor.Cmn
                     m_drawdt.Add(dt);
                     
                     //フォーカス
-                    redraw = false;
+                    redraw = m_drawdt[0].Year != dt.Year || m_drawdt[0].Month != dt.Month;
                     this.Invalidate(false);
                     this.Update();
                     return;
@@ -469,7 +473,7 @@ namespace Jalvenor.Cmn
                     m_drawdt.Add(dt);
                     
                     //フォーカス
-                    redraw = false;
+                    redraw = m_drawdt[0].Year != dt.Year || m_drawdt[0].Month != dt.Month;
                     this.Invalidate(false);
                     this.Update();
                     return;
@@ -563,6 +567,7 @@ namespace Jalvenor.Cmn
         public void reDraw()
         {
             m_drawdt.Clear();
+            redraw = true;
             DateTimeCompare dtc = new DateTimeCompare();
             m_selected.Sort(dtc);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Jalvenor.Bar;
@@ -148,6 +149,7 @@ namespace Jalvenor.Tests
             TreeListView list = TaskList(form);
             string file = TempFile(".cal");
             DateTime picked = new DateTime(2026, 6, 3);
+            int[] cells = new int[3];
             Answering(() => Click(form, "calendarToolStripMenuItem"), dlg => {
                 CalendarView view = dlg.Controls.OfType<CalendarView>().Single();
                 view.SelectedDateTimes.Add(picked);
@@ -158,9 +160,36 @@ namespace Jalvenor.Tests
                 Assert.True(view.PreProcessMessage(ref right));
                 Key(view, Keys.Space);
                 Assert.Equal(new[] { DateTime.Today.AddDays(1) }, view.SelectedDateTimes);
+                // A day of the third week clicked, an arrow, then All unselect before the arrow's paint:
+                // the day's cell on the screen loses its sunken border. Then arrows faster than the
+                // paints: the paint draws the current day (column 6, row 4), and the whole grid (its
+                // last cell) once the last of three moves down reaches the next month.
+                int w = view.Width / 7, h = view.Height / 8;
+                Mouse(view, "OnMouseDown", 3 * w + w / 2, 4 * h + h / 2);
+                Assert.True(view.PreProcessMessage(ref right));
+                Press(dlg, "btnAllUnSelect");
+                using (Bitmap bmp = new Bitmap(view.Width, view.Height)) {
+                    using (Graphics g = Graphics.FromImage(bmp)) {
+                        g.CopyFromScreen(view.PointToScreen(Point.Empty), Point.Empty, bmp.Size);
+                    }
+                    cells[0] = bmp.GetPixel(3 * w, 4 * h).ToArgb();
+                }
+                Func<int, int, int, int, int> painted = (key, times, x, y) => {
+                    Message arrow = Message.Create(view.Handle, 0x0100, (IntPtr)key, IntPtr.Zero);
+                    for (int i = 0; i < times; i++) {
+                        view.PreProcessMessage(ref arrow);
+                    }
+                    using (Bitmap bmp = new Bitmap(view.Width, view.Height)) {
+                        view.DrawToBitmap(bmp, new Rectangle(0, 0, view.Width, view.Height));
+                        return bmp.GetPixel(x * w + 1, y * h + 1).ToArgb();
+                    }
+                };
+                cells[1] = painted(0x27, 2, 6, 4);
+                cells[2] = painted(0x28, 3, 6, 7);
                 Press(dlg, "btnImport");
                 Press(dlg, "btnOK");
             }, FileName(file), FileName(file), Reply(DialogResult.OK));
+            Assert.Equal(new[] { Color.White.ToArgb(), Color.White.ToArgb(), Color.White.ToArgb() }, cells);
 
             // The document's calendar and the default one have the day; Design has one workday less.
             MyCalender calender = Field<MyCalender>(form, "m_calender");
