@@ -124,7 +124,10 @@ namespace Jalvenor.Cmn
 
         private void drawHeaders(Graphics g, Rectangle rect, int w , int h )
         {
-            g.FillRectangle(new SolidBrush(this.BackColor), rect);
+            using (SolidBrush backbrush = new SolidBrush(this.BackColor))
+            {
+                g.FillRectangle(backbrush, rect);
+            }
 
             string str = String.Format("{0}/{1}",m_cur_date.Year.ToString("0000"),m_cur_date.Month.ToString("00"));
             SizeF size = g.MeasureString(str, this.Font);
@@ -134,6 +137,7 @@ namespace Jalvenor.Cmn
 
             SolidBrush fontbrush = new SolidBrush(this.ForeColor);
             g.DrawString(str, this.Font, fontbrush, posx, posy);
+            fontbrush.Dispose();
 
             // Both arrow images share this y; the previous button is centred in the left third of
             // the header, the next button in the right third.
@@ -154,7 +158,7 @@ namespace Jalvenor.Cmn
 
         private void drawColumns(Graphics g,Rectangle rect,int w , int h )
         {
-            g.FillRectangle(new SolidBrush(Color.LightBlue), rect);
+            g.FillRectangle(Brushes.LightBlue, rect);
 
             for (int i = 0; i < 7; i++)
             {
@@ -176,6 +180,7 @@ namespace Jalvenor.Cmn
 
             SolidBrush fontbrush = new SolidBrush(this.ForeColor);
             g.DrawString(str, this.Font, fontbrush, posx, posy);
+            fontbrush.Dispose();
         }
 
         private void drawFields(Graphics g,Rectangle rect,int w,int h)
@@ -221,6 +226,8 @@ namespace Jalvenor.Cmn
                     drawField(g, rect1, dt, brush);
 			    }
 			}
+            BlackBrush.Dispose();
+            gerayBrush.Dispose();
         }
         private void drawField(Graphics g, Rectangle rect,DateTime cur,Brush brush)
         {
