@@ -158,7 +158,6 @@ namespace Jalvenor
 				myYearCal.clear();
 				m_years.Add(year, myYearCal);
 			}
-			// Adding the same date twice stores the day twice.
 			myYearCal.addHoliday(holiday);
 			m_changed = true;
 		}
@@ -445,7 +444,10 @@ namespace Jalvenor
 			public void addHoliday(DateTime holiday)
 			{
 				int day = holiday.Day;
-				m_holidays.Add(day);
+				if (!m_holidays.Contains(day))
+				{
+					m_holidays.Add(day);
+				}
 			}
 
 		}
