@@ -158,7 +158,6 @@ namespace Jalvenor
 				myYearCal.clear();
 				m_years.Add(year, myYearCal);
 			}
-			// Adding the same date twice stores the day twice.
 			myYearCal.addHoliday(holiday);
 			m_changed = true;
 		}
@@ -246,6 +245,11 @@ namespace Jalvenor
 
 						resetHoliday(Year, Month, ints);
 					}
+					else
+					{
+						// A month saved with an empty list keeps no holidays.
+						resetHoliday(Convert.ToInt32(YearMonth.Substring(0, 4)), Convert.ToInt32(YearMonth.Substring(4, 2)), new int[0]);
+					}
 				}
 				ret = true;
 			}
@@ -261,7 +265,7 @@ namespace Jalvenor
 			try
 			{
 				// The file is deleted first because WritePrivateProfileString only adds or updates
-				// keys. Months that are now empty would otherwise keep their old lists.
+				// keys. Months no longer in the calendar would otherwise keep their old lists.
 				if (File.Exists(filename))
 				{
 					File.Delete(filename);
@@ -271,8 +275,8 @@ namespace Jalvenor
 					MyYaerCalender myYearCal = de.Value as MyYaerCalender;
 					foreach (MyMonthCalender myMonthCal in myYearCal.Month)
 					{
-						// Months with no holidays are not written. On load such a month falls back
-						// to weekend defaults, so an empty month is not kept as empty.
+						// A month with no holidays is written with an empty list, so that on load it
+						// stays empty instead of falling back to weekend defaults.
 						if (myMonthCal.Holidays.Count > 0)
 						{
 							int[] days = new int[myMonthCal.Holidays.Count];
@@ -284,6 +288,10 @@ namespace Jalvenor
 							}
 							string Hdays = string.Join(",", list);
 							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", Hdays, filename);
+						}
+						else
+						{
+							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", "", filename);
 						}
 					}
 				}
@@ -318,7 +326,10 @@ namespace Jalvenor
 		public bool load_default()
 		{
 			string profilePath = Common.UserAppDataPath + "\\Jalvenor.cal";
-			bool result = File.Exists(profilePath);
+			// A user's file that does not load is not saved over: the defaults below are then
+			// used without being written to it.
+			bool kept = File.Exists(profilePath);
+			bool result = kept;
 			if (result)
 			{
 				result = load(profilePath);
@@ -330,7 +341,7 @@ namespace Jalvenor
 				if (result)
 				{
 					result = load(programPath);
-					if (result)
+					if (result && !kept)
 					{
 						result = this.save(profilePath);
 					}
@@ -342,7 +353,7 @@ namespace Jalvenor
 				int min = nowDayime.Year;
 				int max = min + 2;
 				this.init(min, max);
-				result = this.save(profilePath);
+				result = kept || this.save(profilePath);
 			}
 			return result;
 		}
@@ -433,7 +444,10 @@ namespace Jalvenor
 			public void addHoliday(DateTime holiday)
 			{
 				int day = holiday.Day;
-				m_holidays.Add(day);
+				if (!m_holidays.Contains(day))
+				{
+					m_holidays.Add(day);
+				}
 			}
 
 		}

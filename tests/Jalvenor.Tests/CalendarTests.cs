@@ -14,6 +14,7 @@ namespace Jalvenor.Tests
             cal.init(2026, 2027);
             cal.addHoliday(new DateTime(2026, 5, 4));
             cal.resetHoliday(2027, 1, new int[] { 1, 2, 3 });
+            cal.resetHoliday(2027, 2, new int[0]);
             return cal;
         }
 
@@ -61,6 +62,13 @@ namespace Jalvenor.Tests
                 MyCalender back = new MyCalender();
                 Assert.True(back.load_default());
                 Assert.True(back.IsHoliday(day));
+
+                // A month typed in by hand with a doubled comma: the user's file is not saved over.
+                string file = Path.Combine(home, "Jalvenor", "Jalvenor.cal");
+                File.AppendAllText(file, "[209901]\r\ndays=3,,4\r\n");
+                string text = File.ReadAllText(file);
+                Assert.True(new MyCalender().load_default());
+                Assert.Equal(text, File.ReadAllText(file));
             }
             finally
             {
