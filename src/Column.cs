@@ -242,8 +242,8 @@ namespace Jalvenor
     }
 
     /// <summary>
-    /// The file must already exist and have a root element; the new Columns element is appended to
-    /// the content already there.
+    /// The file must already exist and have a root element; the new Columns element takes the place
+    /// of one already there, or is appended to the content.
     /// </summary>
     internal static Boolean Save(string filename, ColumnCollection columns)
     {
@@ -258,9 +258,10 @@ namespace Jalvenor
         XmlElement root = doc.DocumentElement;
 
         XmlElement column_elm = (XmlElement)doc.CreateElement("Columns");
-        // Any Columns element already in the file stays, so repeated saves add further Columns
-        // blocks and Load reads them all.
-        root.AppendChild(column_elm);
+        // A Columns element already in the file is replaced, so Load reads these columns once.
+        XmlNode old_elm = root.SelectSingleNode("Columns");
+        if (old_elm != null) root.ReplaceChild(column_elm, old_elm);
+        else root.AppendChild(column_elm);
 
         foreach (Column column in columns)
         {
