@@ -78,8 +78,8 @@ namespace Jalvenor
 		}
 
 		/// <summary>
-		/// Appends the collection as a Resources element to the document file that Task.Save has
-		/// written. Returns false on any error.
+		/// Writes the collection as a Resources element into the document file that Task.Save has
+		/// written, in place of one of the same type already there. Returns false on any error.
 		/// </summary>
 		public static bool Save(string filename, ResourceCollection items)
 		{
@@ -98,7 +98,9 @@ namespace Jalvenor
 					res.SetAttribute("Color", item.Color.ToArgb().ToString());
 					elm.AppendChild(res);
 				}
-				doc.DocumentElement.AppendChild(elm);
+				XmlNode old_elm = doc.DocumentElement.SelectSingleNode("Resources[@Type='" + items.Type + "']");
+				if (old_elm != null) doc.DocumentElement.ReplaceChild(elm, old_elm);
+				else doc.DocumentElement.AppendChild(elm);
 
 				using (XmlTextWriter w = new XmlTextWriter(filename, System.Text.Encoding.Default)) {
 					w.Formatting = Formatting.Indented;

@@ -59,6 +59,13 @@ namespace Jalvenor.Tests
             Assert.Equal(120, task.Width);
             // The splitter moves to the shown columns' width.
             Assert.Equal(list.colWidths, Field<SplitContainer>(form, "splitContainer1").SplitterDistance);
+            // Saved into the document that holds columns already, they take the saved ones' place.
+            string file = Field<string>(form, "m_filename");
+            Assert.True(Column.Save(file, list.Columns));
+            Quit(form);
+            form = User.Opened(file);
+            Assert.Equal(list.Columns.Count, TaskList(form).Columns.Count);
+            Assert.Equal("Name", TaskList(form).Columns[2].Text);
             Quit(form);
         }
 
@@ -99,6 +106,12 @@ namespace Jalvenor.Tests
             Assert.Equal("Bob", bo.Text);
             Assert.Equal("Cy", res1[1].Text);
             Assert.Empty(list.items[0].Resources1);
+            // Saved into the document that holds a list already, it takes the saved list's place.
+            string file = Field<string>(form, "m_filename");
+            Assert.True(ResourceItem.Save(file, res1));
+            Quit(form);
+            form = User.Opened(file);
+            Assert.Equal(new[] { "Bob", "Cy" }, Field<ResourceCollection>(form, "m_res_items1").Cast<ResourceItem>().Select(r => r.Text));
             Quit(form);
         }
 
