@@ -54,7 +54,7 @@ namespace Jalvenor.Bar
 			//親フォーム
 			m_parent = parent;
 			//フォームからマウスが外れたときに選択枠を再描画します
-			m_parent.Leave += new EventHandler(m_parent_Leave);
+			m_parent.MouseLeave += new EventHandler(m_parent_Leave);
 		}
 
 		//親フォーム
