@@ -1765,12 +1765,12 @@ namespace Jalvenor
 			// Only the buttons run a command; another kind of item, such as the numeric field,
 			// matches none. An error from a command is shown to the user.
 			try{
-				ToolStripButton sender2 = e.ClickedItem as ToolStripButton;
-				if( sender2 == toolStripButton1){
+				ToolStripButton button = e.ClickedItem as ToolStripButton;
+				if( button == toolStripButton1){
 					createDoc();
-				}else if( sender2 == toolStripButton2){
+				}else if( button == toolStripButton2){
 					openDoc();
-				}else if( sender2 == toolStripButton3){
+				}else if( button == toolStripButton3){
 					// A NEW document goes through Save As, and the calendar is then written next
 					// to the chosen file.
 					if( m_doc_status == DocStatus.LOADED){
@@ -1784,49 +1784,49 @@ namespace Jalvenor
 					if(m_calender.Changed){
 						saveCalendar();
 					}
-				}else if( sender2 == toolStripButton5){
+				}else if( button == toolStripButton5){
 					Indent_Selected();
-				}else if( sender2 == toolStripButton6){
+				}else if( button == toolStripButton6){
 					this.Print();
-				}else if( sender2 == toolStripButton4){
+				}else if( button == toolStripButton4){
 					Outdent_Selected();
-				}else if( sender2 == toolStripButton13){
+				}else if( button == toolStripButton13){
 					Insert();
-				}else if( sender2 == toolStripButton14){
+				}else if( button == toolStripButton14){
 					Delete();
-				}else if( sender2 == toolStripButton10){
+				}else if( button == toolStripButton10){
 					SyncView();
-				}else if( sender2 == toolStripButton11){
+				}else if( button == toolStripButton11){
 					ZoomDown();
-				}else if(sender2 == toolStripButton12){
+				}else if(button == toolStripButton12){
 					ZoomUP();
-				}else if(sender2 == toolStripButton7){
+				}else if(button == toolStripButton7){
 					Copy();
-				}else if(sender2 == toolStripButton8){
+				}else if(button == toolStripButton8){
 					Paste();
-				}else if(sender2 == toolStripButton9){
+				}else if(button == toolStripButton9){
 					Cut();
-				}else if(sender2 == toolStripButton15){
+				}else if(button == toolStripButton15){
 					Outdent_Childs();
-				}else if(sender2 == toolStripButton16){
+				}else if(button == toolStripButton16){
 					Indent_Childs();
-				}else if(sender2 == btnFirst){
+				}else if(button == btnFirst){
 					Disp_first_task_bar();
-				}else if(sender2 == btnLast){
+				}else if(button == btnLast){
 					Disp_last_task_bar();
-				}else if(sender2 == btnColumn){
+				}else if(button == btnColumn){
 					setColumnDisp();
-				}else if(sender2 == btnRes1){
+				}else if(button == btnRes1){
 					Res1ToolStripMenuItem_Click(sender,e);
-				}else if(sender2 == btnRes2){
+				}else if(button == btnRes2){
 					Res2ToolStripMenuItem_Click(sender,e);
-				}else if(sender2 == btnOption){
+				}else if(button == btnOption){
 					Option();
-				}else if(sender2 == btnTaskProperty){
+				}else if(button == btnTaskProperty){
 					dispItemProperty();
-				}else if(sender2 == btnTaskResource){
+				}else if(button == btnTaskResource){
 					dispTaskResource();
-				}else if(sender2 == btnStartTask){
+				}else if(button == btnStartTask){
 					Start_Actual();
 				}
 			}catch(System.Exception ex)
