@@ -2165,12 +2165,12 @@ namespace Jalvenor
 			System.Console.WriteLine("time2 {0}msec", (t2 - m_t1));
 		}
 
-		private void setStatusText( bool value, string text1, string text2)
+		private void setStatusText( bool value, string ok_text, string ng_text)
 		{
 			if ( value){
-				toolStripStatusLabel1.Text= text1;
+				toolStripStatusLabel1.Text= ok_text;
 			}else{
-				toolStripStatusLabel1.Text= text2;
+				toolStripStatusLabel1.Text= ng_text;
 			}
 		}
 
