@@ -574,16 +574,16 @@ namespace Jalvenor
 						min_dt_move = ts.Days;
 					}
 
-					bool	f;
+					bool	with_children;
 					int		delta;
 					FrmTaskPos frm = new FrmTaskPos();
-					DialogResult ret = frm.ShowDialog(this, s>1, min, min_dt_move, max_dt_move,out f, out delta);
+					DialogResult ret = frm.ShowDialog(this, s>1, min, min_dt_move, max_dt_move,out with_children, out delta);
 					frm.Dispose();
 					moved = ret == DialogResult.OK;
 					if( moved)
 					{
 						if( s == 1){
-							treeListView1.Item_Move_Period(target, delta, true, false, f);
+							treeListView1.Item_Move_Period(target, delta, true, false, with_children);
 						}else{
 							treeListView1.Item_Move_Period(targets, delta, true, false);
 						}
