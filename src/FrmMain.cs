@@ -62,8 +62,8 @@ namespace Jalvenor
 			Text = Application.ProductName;
 			// These shortcuts combine Space with mouse-button key codes, so they cannot be set in
 			// the designer. They are assigned here in code after InitializeComponent.
-			zoomupToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Space | System.Windows.Forms.Keys.LButton));
-			zoomdownToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Space | System.Windows.Forms.Keys.RButton));
+			zoomupToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Space | System.Windows.Forms.Keys.LButton;
+			zoomdownToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Space | System.Windows.Forms.Keys.RButton;
 			tESTToolStripMenuItem.Visible = false;
 
 			System.Console.WriteLine("time1 {0}msec", Environment.TickCount - m_t1);
@@ -671,7 +671,7 @@ namespace Jalvenor
 			DateTime ldt = barChartView1.get_left_date();
 			// After starting, the view is re-synced only when the current item's new actual period
 			// reaches outside the visible date range.
-			DateTime rdt = (DateTime)(ldt.AddDays(barChartView1.get_disp_item_cnt()));
+			DateTime rdt = ldt.AddDays(barChartView1.get_disp_item_cnt());
 			if( cur.from < ldt || cur.to > rdt){
 				SyncView();
 			}
@@ -1131,7 +1131,7 @@ namespace Jalvenor
 			if( ret){
 				// The splitter is moved to the total width of the visible columns once the column
 				// dialog is accepted. Double-clicking the splitter does the same.
-				splitContainer1.SplitterDistance = (int)treeListView1.colWidths;
+				splitContainer1.SplitterDistance = treeListView1.colWidths;
 				treeListView1.Refresh();
 				barChartView1.Refresh();
 			}
@@ -1143,12 +1143,11 @@ namespace Jalvenor
 
 			if( filename != null)
 			{
-				// The title is the part after the last backslash. The cast to uint keeps an index
-				// that is never negative, since Split always returns at least one element.
+				// The title is the part after the last backslash.
 				char[] sep = { '\\' };
 				string[] ss = filename.Split(sep);
 
-				title = ss[(uint)(ss.Length-1)];
+				title = ss[ss.Length-1];
 			}
 
 			m_title = title;
@@ -1620,7 +1619,7 @@ namespace Jalvenor
 		private void splitContainer1_DoubleClick(object sender, EventArgs e)
 		{
 			if( this.m_doc_status != DocStatus.UNLOADED){
-				int splitWidth = (int)treeListView1.colWidths;
+				int splitWidth = treeListView1.colWidths;
 				this.splitContainer1.SplitterDistance = splitWidth;
 			}
 		}
