@@ -1619,8 +1619,7 @@ namespace Jalvenor
 		private void splitContainer1_DoubleClick(object sender, EventArgs e)
 		{
 			if( this.m_doc_status != DocStatus.UNLOADED){
-				int splitWidth = treeListView1.colWidths;
-				this.splitContainer1.SplitterDistance = splitWidth;
+				this.splitContainer1.SplitterDistance = treeListView1.colWidths;
 			}
 		}
 
