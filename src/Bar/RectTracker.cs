@@ -54,12 +54,12 @@ namespace Jalvenor.Bar
 			//親フォーム
 			m_parent = parent;
 			//フォームからマウスが外れたときに選択枠を再描画します
-			m_parent.MouseLeave += new EventHandler(m_parent_Leave);
+			m_parent.MouseLeave += new EventHandler(m_parent_MouseLeave);
 		}
 
 		//親フォーム
 		//マウスが外れたときに選択枠を再描画します
-		private void m_parent_Leave(object sender, EventArgs e)
+		private void m_parent_MouseLeave(object sender, EventArgs e)
 		{
 			if(m_disp){
 				erase();
