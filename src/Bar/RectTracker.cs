@@ -197,7 +197,7 @@ namespace Jalvenor.Bar
 			Rectangle r = Rectangle.Empty;
 			// Only acts between start() and end(); with no change in progress it returns
 			// Rectangle.Empty.
-			if((int)m_changing != 0){
+			if(m_changing != ChangeReason.NONE){
 				// The previous frame was drawn with XOR, so drawing it again at the same place
 				// removes it. It must be drawn again before a new frame is drawn, or trails are
 				// left behind.
@@ -259,7 +259,7 @@ namespace Jalvenor.Bar
 		public Rectangle end()
 		{
 			Rectangle r = Rectangle.Empty;
-			if((int)m_changing != 0){
+			if(m_changing != ChangeReason.NONE){
 				// Removes the last XOR frame. The returned rectangle is the one that was just
 				// removed, and it is empty if no doing() call came in between.
 				if(!m_beforerect.IsEmpty){
