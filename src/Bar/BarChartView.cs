@@ -2120,9 +2120,9 @@ namespace Jalvenor.Bar
                                 // columns counted from m_left_dt. Right is exclusive, so one is
                                 // taken off it. For example, with a column width of 20, Left 40
                                 // and Right 100, the result is m_left_dt+2 to m_left_dt+4.
-                                DateTime planned_st = m_left_dt.AddDays(rect.Left / m_item_width_tmp);
-                                DateTime planned_en = m_left_dt.AddDays((rect.Right / m_item_width_tmp) - 1);
-                                fireOnItemPeriodChanged(m_recttracker.Item, planned_st, planned_en, m_recttracker.IsPlan);
+                                DateTime sdt = m_left_dt.AddDays(rect.Left / m_item_width_tmp);
+                                DateTime edt = m_left_dt.AddDays((rect.Right / m_item_width_tmp) - 1);
+                                fireOnItemPeriodChanged(m_recttracker.Item, sdt, edt, m_recttracker.IsPlan);
                             }
                             else
                             {
