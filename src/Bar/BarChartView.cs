@@ -504,10 +504,10 @@ namespace Jalvenor.Bar
                     {
                         sdata = d.Day.ToString();
                         strSize = g.MeasureString(sdata, this.Font);
-                        x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
-                        y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
+                        x = rect2.Left + ((rect2.Width - (int)strSize.Width) / 2);
+                        y = rect2.Top + ((rect2.Height - (int)strSize.Height) / 2);
                         using (SolidBrush brush = new SolidBrush(this.ForeColor))
-                            g.DrawString(sdata, this.Font, brush, (float)(x + 1), (float)y);
+                            g.DrawString(sdata, this.Font, brush, x + 1, y);
                         using (Pen pen = new Pen(m_header_line_color))
                             g.DrawLine(pen, rect.Left + (m_item_width_tmp * i), m_item_height, rect.Left + (m_item_width_tmp * i), m_header_height - 1);
                     }
@@ -518,9 +518,9 @@ namespace Jalvenor.Bar
                         sdata = string.Format("{0}/{1}", d.Year, d.Month);
                         strSize = g.MeasureString(sdata, this.Font);
                         x = rect2.Left + 5;
-                        y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
+                        y = rect.Top + ((m_item_height - (int)strSize.Height) / 2);
                         using (SolidBrush brush = new SolidBrush(this.ForeColor))
-                            g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
+                            g.DrawString(sdata, this.Font, brush, x, y);
                     }
                     else if (i == 0)
                     {
@@ -544,9 +544,9 @@ namespace Jalvenor.Bar
                             x += 5;
 
                             
-                            y = rect.Top + (((int)m_item_height - (int)strSize.Height) / 2);
+                            y = rect.Top + ((m_item_height - (int)strSize.Height) / 2);
                             using (SolidBrush brush = new SolidBrush(this.ForeColor))
-                                g.DrawString(sdata, this.Font, brush, (float)x, (float)y);
+                                g.DrawString(sdata, this.Font, brush, x, y);
 
                         }
                     }
@@ -873,7 +873,7 @@ namespace Jalvenor.Bar
             }
             else
             {
-                Pen pen = new Pen(color, (float)width);
+                Pen pen = new Pen(color, width);
                 pen.StartCap = LineCap.Flat;
                 pen.EndCap = LineCap.Flat;
                 pen.DashStyle = dstyle;
@@ -913,7 +913,7 @@ namespace Jalvenor.Bar
             int y = rect.Top + ((rect.Height - (int)strSize.Height) / 2) + 1;
             int x = rect.Left +5;
             SolidBrush brush = new SolidBrush(this.ForeColor);
-            g.DrawString(text, font, brush, (float)x, (float)y);
+            g.DrawString(text, font, brush, x, y);
             brush.Dispose();
         }
 
@@ -1619,9 +1619,9 @@ namespace Jalvenor.Bar
                 {
                     sdata = d.Day.ToString();
                     strSize = g.MeasureString(sdata, font);
-                    x = rect2.Left + (((int)rect2.Width - (int)strSize.Width) / 2);
-                    y = rect2.Top + (((int)rect2.Height - (int)strSize.Height) / 2);
-                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)(x + 1), (float)y);
+                    x = rect2.Left + ((rect2.Width - (int)strSize.Width) / 2);
+                    y = rect2.Top + ((rect2.Height - (int)strSize.Height) / 2);
+                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), x + 1, y);
                     g.DrawLine(new Pen(Brushes.Black), clientrect.Left + (item_width * i), clientrect.Top + item_height, clientrect.Left + (item_width * i), clientrect.Top + (item_height * 2));
 
 
@@ -1632,8 +1632,8 @@ namespace Jalvenor.Bar
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
                     strSize = g.MeasureString(sdata, font);
                     x = rect2.Left + 5;
-                    y = clientrect.Top + (((int)item_height - (int)strSize.Height) / 2);
-                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                    y = clientrect.Top + ((item_height - (int)strSize.Height) / 2);
+                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), x, y);
                 }
                 else if (i == 0)
                 {
@@ -1642,8 +1642,8 @@ namespace Jalvenor.Bar
                     sdata = string.Format("{0}/{1}", d.Year, d.Month);
                     strSize = g.MeasureString(sdata, font);
                     x +=5;
-                    y = clientrect.Top + (((int)item_height - (int)strSize.Height) / 2);
-                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), (float)x, (float)y);
+                    y = clientrect.Top + ((item_height - (int)strSize.Height) / 2);
+                    g.DrawString(sdata, font, new SolidBrush(this.ForeColor), x, y);
                 }
 
 
