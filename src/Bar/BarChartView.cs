@@ -960,7 +960,7 @@ namespace Jalvenor.Bar
                         log_string += String.Format("min_dt:{0}\r\n", min.ToString());
                         // Moves the date back to the 1st of its month. For example, the 17th minus
                         // 16 days is the 1st.
-                        min = min.AddDays((double)(1 - min.Day));
+                        min = min.AddDays(1 - min.Day);
                         log_string += String.Format("min_dt:{0}\r\n", min.ToString());
                         log_string += String.Format("left_dt:{0}\r\n", left_dt.ToString());
                         log_string += String.Format("m_min_dt:{0}\r\n", m_min_dt.ToString());
@@ -974,16 +974,16 @@ namespace Jalvenor.Bar
                         log_string += String.Format("max1:{0}\r\n", max1.ToString());
                         // Two months ahead, minus that day-of-month, gives the last day of the
                         // following month. For example, 17 March becomes 17 May, then 30 April.
-                        max1 = max1.AddDays((double)(- max1.Day));
+                        max1 = max1.AddDays(-max1.Day);
                         log_string += String.Format("max1:{0}\r\n", max1.ToString());
                         DateTime max2 = this.m_min_dt.AddYears(1);
                         log_string += String.Format("max2:{0}\r\n", max2.ToString());
-                        max2 = max2.AddDays((double)(- max2.Day));
+                        max2 = max2.AddDays(-max2.Day);
                         log_string += String.Format("max2:{0}\r\n", max2.ToString());
                         DateTime now = DateTime.Now;
                         DateTime max3 = now.AddYears(1);
                         log_string += String.Format("max3:{0}\r\n", max3.ToString());
-                        max3 = max3.AddDays((double)(- max3.Day));
+                        max3 = max3.AddDays(-max3.Day);
                         log_string += String.Format("max3:{0}\r\n", max3.ToString());
                         // The end of the range is the latest of three dates: the end of the data
                         // plus a month, one year from m_min_dt, and one year from today.
@@ -996,7 +996,7 @@ namespace Jalvenor.Bar
                             log_string += String.Format("m_min_dt:{0}\r\n", m_min_dt.ToString());
                             m_max_dt = m_min_dt.AddYears(1);
                             log_string += String.Format("m_max_dt:{0}\r\n", m_max_dt.ToString());
-                            m_max_dt = m_max_dt.AddDays((double)(- max_dt.Day));
+                            m_max_dt = m_max_dt.AddDays(-max_dt.Day);
                             log_string += String.Format("m_max_dt:{0}\r\n", m_max_dt.ToString());
                         }
                     }
@@ -1530,10 +1530,10 @@ namespace Jalvenor.Bar
         {
             DateTime min = new DateTime();
             min = this.m_list.items.first_dt;
-            min = min.AddDays((double)(1 - min.Day));
+            min = min.AddDays(1 - min.Day);
 
             DateTime max = m_list.items.last_dt.AddMonths(1);
-            max = max.AddDays((double)(- max.Day));
+            max = max.AddDays(-max.Day);
             TimeSpan ts = max.Subtract(min);
             Item_Width = Convert.ToInt32(Convert.ToSingle(Item_Width) * m_item_rate);
             int x_disp_cnt = PageWidth / Item_Width;
@@ -1547,10 +1547,10 @@ namespace Jalvenor.Bar
         {
             DateTime min = new DateTime();
             min = this.m_list.items.first_dt;
-            min = min.AddDays((double)(1 - min.Day));
+            min = min.AddDays(1 - min.Day);
 
             DateTime max = m_list.items.last_dt.AddMonths(1);
-            max = max.AddDays((double)(- max.Day));
+            max = max.AddDays(-max.Day);
             TimeSpan ts = max.Subtract(min);
             Item_Width = Convert.ToInt32(Convert.ToSingle(Item_Width) * m_item_rate);
             return Item_Width * ts.Days;
@@ -1559,7 +1559,7 @@ namespace Jalvenor.Bar
         public void print(Graphics g , System.Drawing.Rectangle clientrect, Font font, int item_width, int item_height, int pagex, int pagey)
         {
             DateTime min = this.m_list.items.first_dt;
-            print(g, clientrect, font, item_width, item_height, pagex, pagey, min.AddDays((double)(1 - min.Day)));
+            print(g, clientrect, font, item_width, item_height, pagex, pagey, min.AddDays(1 - min.Day));
         }
 
         // Export prints from the chosen day instead of the 1st of the first data month.
