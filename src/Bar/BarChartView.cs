@@ -641,13 +641,11 @@ namespace Jalvenor.Bar
                         // rec_top+2.
                         if (m_task_layout == TaskLayout.LAYOUT1)
                         {
-                            Rectangle draw_rect2 = this.ClientRectangle;
-                            rect2 = new Rectangle(draw_rect2.Left + (days_from * m_item_width_tmp), rec_top + 2, (days_to - days_from) * m_item_width_tmp, (m_item_height - 6) / 4);
+                            rect2 = new Rectangle(this.ClientRectangle.Left + (days_from * m_item_width_tmp), rec_top + 2, (days_to - days_from) * m_item_width_tmp, (m_item_height - 6) / 4);
                         }
                         else if (m_task_layout == TaskLayout.LAYOUT2)
                         {
-                            Rectangle draw_rect2 = this.ClientRectangle;
-                            rect2 = new Rectangle(draw_rect2.Left + (days_from * m_item_width_tmp), rec_top + 2, (days_to - days_from) * m_item_width_tmp, (m_item_height - 6) / 2);
+                            rect2 = new Rectangle(this.ClientRectangle.Left + (days_from * m_item_width_tmp), rec_top + 2, (days_to - days_from) * m_item_width_tmp, (m_item_height - 6) / 2);
                         }
                         else
                         {
