@@ -21,9 +21,9 @@ namespace Jalvenor.List
 			get { return m_items[depth]; }
 		}
 
-		public void Add(int depth, Task obj)
+		public void Add(int depth, Task item)
 		{
-			m_items[depth] = obj;
+			m_items[depth] = item;
 		}
 
 		/// <summary>
