@@ -274,7 +274,7 @@ namespace Jalvenor
 				TreeHash tree = new TreeHash(MAX_DEPTH);
 
 				Item pre_item = null;
-				Item pre_item2 = null;
+				Item pre_any_item = null;
 				int no = 1;
 				// Number 執行
 
@@ -283,9 +283,9 @@ namespace Jalvenor
 					// Links are rebuilt here from list order, disabled rows included, so the
 					// Before/Next walks used elsewhere match the list after any insert or removal.
 					item.Before = item.Next = null;
-					item.Before = pre_item2;
-					if (pre_item2 != null) {
-						pre_item2.Next = item;
+					item.Before = pre_any_item;
+					if (pre_any_item != null) {
+						pre_any_item.Next = item;
 					}
 
 					// Only enabled rows get a number, so numbers skip disabled rows. Disabled rows
@@ -325,7 +325,7 @@ namespace Jalvenor
 						item.Disp = true;
 					}
 
-					pre_item2 = item;
+					pre_any_item = item;
 				}
 
 				// The last enabled row can never have children.
