@@ -406,19 +406,19 @@ namespace Jalvenor
 				}
 
 				// From Bottom to Top
-				TreeHash p_tree2 = new TreeHash(MAX_DEPTH);
+				TreeHash progress_tree = new TreeHash(MAX_DEPTH);
 				for (int i = 0; i < List.Count; i++) {
 					Item item = (Item)List[List.Count - i - 1];
 					if (item.Enabled) {
 						if (item.Have_Childs) {
-							int tmp = p_tree2.getProgress(item.Depth);
+							int tmp = progress_tree.getProgress(item.Depth);
 							if (!item.Milestone) {
 								item.progress = tmp;
 							}
 						}
 						// 子階層のプログレス
 						if (!item.Milestone) {
-							p_tree2.AddProgress(item.Depth, item.progress);
+							progress_tree.AddProgress(item.Depth, item.progress);
 						}
 					}
 				}
