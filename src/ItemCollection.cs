@@ -659,14 +659,14 @@ namespace Jalvenor
 			UInt32 ret = ItemAttribute.CAN_INSERT;
 
 			// 削除可能かどうか
-			bool is_delete = false;
+			bool any_enabled = false;
 			foreach (Item item in items) {
-				is_delete = item.Enabled;
-				if (is_delete) {
+				any_enabled = item.Enabled;
+				if (any_enabled) {
 					break;	// 一つだけ 削除可能なアイテムがあれば良い
 				}
 			}
-			if (is_delete == false) {
+			if (any_enabled == false) {
 				ret |= ItemAttribute.CAN_DELETE;
 				return ret;
 			}
