@@ -866,14 +866,14 @@ namespace Jalvenor
 			for (int i = 0; i < List.Count; i++) {
 				Item item = (Item)List[i];
 
-				Task new_item = new Task((Task)item);
+				Task new_item = new Task(item);
 
 				if (item.Enabled) {
 					if (item.Depth == 0) {
 						root.Childs.Add(new_item);
 					}
 					else {
-						Task parent =  (Task)tree[item.Depth - 1];
+						Task parent =  tree[item.Depth - 1];
 						if (parent != null) {
 							parent.Childs.Add(new_item);
 						}
