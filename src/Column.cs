@@ -257,7 +257,7 @@ namespace Jalvenor
 
         XmlElement root = doc.DocumentElement;
 
-        XmlElement column_elm = (XmlElement)doc.CreateElement("Columns");
+        XmlElement column_elm = doc.CreateElement("Columns");
         // A Columns element already in the file is replaced, so Load reads these columns once.
         XmlNode old_elm = root.SelectSingleNode("Columns");
         if (old_elm != null) root.ReplaceChild(column_elm, old_elm);

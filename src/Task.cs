@@ -342,7 +342,7 @@ namespace Jalvenor {
 
 			/* 子要素にも	*/
 			for(int i=0;i < this.Childs.Count ;i++ ){
-				Task t = (Task)this.Childs[i];
+				Task t = this.Childs[i];
 				t.save(doc,element);
 			}
 		}
@@ -562,7 +562,7 @@ namespace Jalvenor {
 				doc.AppendChild(root_ele);
 				
 				for(int i=0;i < root.Childs.Count ;i++ ){
-					Task t = (Task)root.Childs[i];
+					Task t = root.Childs[i];
 					t.save(doc,root_ele);
 				}
 				
