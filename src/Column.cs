@@ -223,8 +223,7 @@ namespace Jalvenor
 
               // Older files with no DAYS column get a hidden one appended, so later lookups by
               // type find it.
-              Column cc = columns.getColumn(ColumnType.DAYS);
-              if (cc == null) columns.Add(new Column(Jalvenor.Properties.Resources.RID_DAYS, 40, ColumnType.DAYS, TextAlign.CENTER, false));
+              if (columns.getColumn(ColumnType.DAYS) == null) columns.Add(new Column(Jalvenor.Properties.Resources.RID_DAYS, 40, ColumnType.DAYS, TextAlign.CENTER, false));
             }
           }
         }

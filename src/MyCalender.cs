@@ -232,8 +232,7 @@ namespace Jalvenor
 					uint iResult = GetPrivateProfileString(YearMonth, "days", "", sb, (uint)sb.Capacity, filename);
 					if (iResult > 0)
 					{
-						string list = sb.ToString();
-						string[] days = list.Split(',');
+						string[] days = sb.ToString().Split(',');
 						int[] ints = new int[days.Length];
 						for (int i = 0; i < ints.Length; i++)
 						{
@@ -360,8 +359,7 @@ namespace Jalvenor
 		public bool save_default()
 		{
 			string profilePath = Common.UserAppDataPath + "\\Jalvenor.cal";
-			bool result = this.save(profilePath);
-			return result;
+			return this.save(profilePath);
 		}
 		public DateTime[] Holidays
 		{
