@@ -108,16 +108,16 @@ namespace Jalvenor
         /// <summary>
         /// 空欄は空の日付または 0。変換できない値は警告してフォーカスを移し false。
         /// </summary>
-        private bool value(TextBox box, TextType type, int scale, out object obj)
+        private bool value(TextBox box, TextType type, int scale, out object result)
         {
             string text = box.Text.Trim();
-            obj = type == TextType.DATE ? (object)Task.EMPTY_DATE : (object)0m;
+            result = type == TextType.DATE ? (object)Task.EMPTY_DATE : (object)0m;
             if (text.Length == 0)
             {
                 return true;
             }
-            obj = ConvertValue.string_to_object(text, type, NUMBER_SIZE, scale);
-            if (obj == null)
+            result = ConvertValue.string_to_object(text, type, NUMBER_SIZE, scale);
+            if (result == null)
             {
                 Common.ShowWarningMsg(this, Resources.MSGID_W_ERR_INPUT);
                 box.Focus();
