@@ -127,16 +127,16 @@ namespace Jalvenor
             for (int i = m_index + 1; com != null && i < m_items.DispCount; i++)
             {
                 Item item   = m_items.DispItem(i);
-                string smap = m_prjlist.getItemValue(item, com.column);
+                string text = m_prjlist.getItemValue(item, com.column);
                 // A missing value counts as a match only for an empty text. Contains is ordinal
                 // and case-sensitive.
-                if ( smap == null && m_search_string.Length == 0 )
+                if ( text == null && m_search_string.Length == 0 )
                 {
                     m_prjlist.select_item(item);
                     m_index     = i;
                     break;
                 }
-                else if ( smap != null && smap.Contains(m_search_string) )
+                else if ( text != null && text.Contains(m_search_string) )
                 {
                     m_prjlist.select_item(item);
                     m_index     = i;
