@@ -36,8 +36,7 @@ namespace Jalvenor
             init();
 
             // The close button returns Cancel, so closing with it yields false.
-            DialogResult res = ShowDialog(owner);
-            return (res == DialogResult.OK);
+            return (ShowDialog(owner) == DialogResult.OK);
         }
 
         /** Initialization procedure. */
