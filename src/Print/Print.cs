@@ -164,19 +164,19 @@ namespace Jalvenor.Print
                 m_page_y);
 
             // ガントチャート描画処理
-            Rectangle rectangle = new Rectangle(
+            Rectangle bar_rect = new Rectangle(
                 m_clientrect.Left,
                 m_clientrect.Top,
                 m_clientrect.Width,
                 m_clientrect.Height);
             // The chart gets what is left beside the list, the same width used for the column
             // count.
-            rectangle.X += m_list_width;
-            rectangle.Width -= m_list_width;
+            bar_rect.X += m_list_width;
+            bar_rect.Width -= m_list_width;
             
             m_bar.print(
                 e.Graphics,
-                rectangle,
+                bar_rect,
                 m_font,
                 m_item_size.Width,
                 m_item_size.Height,
