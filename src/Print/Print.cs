@@ -71,9 +71,7 @@ namespace Jalvenor.Print
             }
 
             m_prtdlg.PrinterSettings = m_printersetting;
-            DialogResult dialog;
-            dialog = m_prtdlg.ShowDialog(m_parent);
-            if (dialog == DialogResult.OK)
+            if (m_prtdlg.ShowDialog(m_parent) == DialogResult.OK)
             {
                 m_prtdoc.Print();
             }
