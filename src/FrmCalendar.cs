@@ -106,14 +106,10 @@ namespace Jalvenor
             dlg.FilterIndex = 1;
             dlg.Title = Properties.Resources.SID_OPEN;
 
-            DialogResult result;
-            result = dlg.ShowDialog(this);
-            if (result == DialogResult.OK)
+            if (dlg.ShowDialog(this) == DialogResult.OK)
             {
                 DateTime[] datetimes;
-                bool res;
-                res = MyCalender.load(dlg.FileName, out datetimes);
-                if (res)
+                if (MyCalender.load(dlg.FileName, out datetimes))
                 {
                     // An import replaces the current selection rather than merging with it. On a
                     // failed load the selection stays as it was.
@@ -141,9 +137,7 @@ namespace Jalvenor
             dlg.FilterIndex = 1;
             dlg.Title = Properties.Resources.SID_SAVEAS;
 
-            DialogResult result;
-            result = dlg.ShowDialog();
-            if (result == DialogResult.OK)
+            if (dlg.ShowDialog() == DialogResult.OK)
             {
                 // Saves the days picked in the view, as OK would leave them in the calendar.
                 MyCalender calender = new MyCalender();
