@@ -152,9 +152,7 @@ namespace Jalvenor.Export
             }
 
             //
-            DialogResult dr = dlg.ShowDialog(this);
-
-            if (dr == DialogResult.OK)
+            if (dlg.ShowDialog(this) == DialogResult.OK)
             {
                 txtPath.Text = dlg.FileName;
             }
