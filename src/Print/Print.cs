@@ -52,13 +52,13 @@ namespace Jalvenor.Print
         private int m_list_width = 0;
         internal bool Execute(
             Form parent,
-            TreeListView treeListView, 
-            BarChartView BarChartView, 
+            TreeListView list, 
+            BarChartView bar, 
             AppConf conf)
         {
             m_parent = parent;
-            m_list = treeListView;
-            m_bar = BarChartView;
+            m_list = list;
+            m_bar = bar;
             m_conf = conf;
 
             // Cleared so that the first PrintPage of each run recomputes the layout.
