@@ -151,7 +151,7 @@ namespace Jalvenor.TextCtrl
 		{
 			// Top-row digits 0-9 (48-57) and numpad digits (96-105). Shift is excluded, so shifted
 			// symbols on the top row are blocked.
-			return ((48 <= (int)e.KeyCode && (int)e.KeyCode <= 57) || (96 <= (int)e.KeyCode && (int)e.KeyCode <= 105)) && !e.Shift;
+			return ((Keys.D0 <= e.KeyCode && e.KeyCode <= Keys.D9) || (Keys.NumPad0 <= e.KeyCode && e.KeyCode <= Keys.NumPad9)) && !e.Shift;
 		}
 		private static bool is_erase(KeyEventArgs e)
 		{
