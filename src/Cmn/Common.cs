@@ -251,21 +251,21 @@ namespace Jalvenor.Cmn
         /// </summary>
         private static RegistryKey GetRegistryPath(RegistryKey key)
         {
-            string wk1;
+            string softwareKey;
             // Registry names are case-insensitive, so both spellings reach the same key.
             if (key == Registry.LocalMachine)
             {
-                wk1 = "SOFTWARE";
+                softwareKey = "SOFTWARE";
             }
             else
             {
-                wk1 = "Software";
+                softwareKey = "Software";
             }
-            string wk2
-                = string.Format("{0}\\{1}", wk1, Application.ProductName);
+            string subKeyPath
+                = string.Format("{0}\\{1}", softwareKey, Application.ProductName);
             // CreateSubKey opens or creates the key and returns it writable. The caller owns the
             // returned key and should dispose it.
-            return key.CreateSubKey(wk2);
+            return key.CreateSubKey(subKeyPath);
         }
 
 
