@@ -185,7 +185,7 @@ namespace Jalvenor.Cmn
 
         private void drawFields(Graphics g,Rectangle rect,int w,int h)
         {
-            SolidBrush BlackBrush = new SolidBrush(this.ForeColor);
+            SolidBrush fontbrush = new SolidBrush(this.ForeColor);
             SolidBrush gerayBrush = new SolidBrush(Color.Gray);
 
             //今月1日のとき
@@ -216,7 +216,7 @@ namespace Jalvenor.Cmn
                     Rectangle rect1 = new Rectangle(rect.Left + w * y, rect.Top + h * x, w, h);
 
                     //今月以外の日のときはフォントカラーを代える
-                    Brush brush = BlackBrush;
+                    Brush brush = fontbrush;
                     if (m_cur_date.Year != dt.Year || m_cur_date.Month != dt.Month)
                     {
                         brush = gerayBrush;
@@ -226,7 +226,7 @@ namespace Jalvenor.Cmn
                     drawField(g, rect1, dt, brush);
 			    }
 			}
-            BlackBrush.Dispose();
+            fontbrush.Dispose();
             gerayBrush.Dispose();
         }
         private void drawField(Graphics g, Rectangle rect,DateTime cur,Brush brush)
