@@ -62,8 +62,7 @@ namespace Jalvenor.TextCtrl
          // Format "D" reads LongDatePattern. Single M and d accept one- or two-digit month and
          // day, so "/1/5" and "/01/05" both parse.
          dtinfo.LongDatePattern = "yyyy/M/d";
-         object obj = DateTime.ParseExact(text, "D", dtinfo);
-         return obj;
+         return DateTime.ParseExact(text, "D", dtinfo);
       }
 
       private static object string_to_object_time(string text)
@@ -72,8 +71,7 @@ namespace Jalvenor.TextCtrl
          // "H:m" accepts "9:5" as 09:05. With no date in the pattern, ParseExact fills in the
          // current date.
          dtinfo.ShortTimePattern = "H:m";
-         object obj = DateTime.ParseExact(text, "t", dtinfo);
-         return obj;
+         return DateTime.ParseExact(text, "t", dtinfo);
       }
 
 
