@@ -81,16 +81,16 @@ namespace Jalvenor.TextCtrl
       /// </summary>
       private static object string_to_object_numeric(string text, int size, int scale)
       {
-         object obj = null;
+         object value = null;
          if (scale > 0)
          {
-            obj = Convert.ToDecimal(text);
+            value = Convert.ToDecimal(text);
          }
          else
          {
-            obj = Convert.ToDecimal(text);
+            value = Convert.ToDecimal(text);
          }
-         return obj;
+         return value;
       }
 
       #endregion
@@ -218,22 +218,22 @@ namespace Jalvenor.TextCtrl
       public static string string_to_formatstring(string text, TextType type, int size, int scale, bool canma)
       {
          string str = text;
-         object obj = string_to_object(text, type, size, scale);
-         if (obj != null)
+         object value = string_to_object(text, type, size, scale);
+         if (value != null)
          {
             switch (type)
             {
                case TextType.DATE:
-                  str = object_to_formatstring_date(obj);
+                  str = object_to_formatstring_date(value);
                   break;
                case TextType.TIME:
-                  str = object_to_formatstring_time(obj);
+                  str = object_to_formatstring_time(value);
                   break;
                case TextType.NUMERIC:
-                  str = object_to_formatstring_numeric(obj, size, scale, canma);
+                  str = object_to_formatstring_numeric(value, size, scale, canma);
                   break;
                case TextType.STRING:
-                  str = object_to_string_string(obj);
+                  str = object_to_string_string(value);
                   break;
             }
          }
