@@ -2163,12 +2163,12 @@ namespace Jalvenor
 			System.Console.WriteLine("time2 {0}msec", (t2 - m_t1));
 		}
 
-		private void setStatusText( bool value, string ok_text, string ng_text)
+		private void setStatusText( bool value, string done_text, string cannot_text)
 		{
 			if ( value){
-				toolStripStatusLabel1.Text= ok_text;
+				toolStripStatusLabel1.Text= done_text;
 			}else{
-				toolStripStatusLabel1.Text= ng_text;
+				toolStripStatusLabel1.Text= cannot_text;
 			}
 		}
 
