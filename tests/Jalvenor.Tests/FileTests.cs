@@ -263,7 +263,7 @@ namespace Jalvenor.Tests
             Assert.Equal("/Count " + row_pages * col_pages, count);
 
             // Printed again, landscape is offered; the pages, previewed, show every row on every
-            // chart column of their row of pages, and the screen chart keeps its start (SLIPS 10).
+            // chart column of their row of pages, and the screen chart keeps its start.
             DateTime min = Field<BarChartView>(form, "barChartView1").min_dt;
             Answering(() => Click(form, "printToolStripMenuItem"), print, Reply(DialogResult.Cancel));
             Assert.True(landscape);
