@@ -230,6 +230,8 @@ namespace Jalvenor
 				{
 					StringBuilder sb = new StringBuilder(1024);
 					uint iResult = GetPrivateProfileString(YearMonth, "days", "", sb, (uint)sb.Capacity, filename);
+					int Year = Convert.ToInt32(YearMonth.Substring(0, 4));
+					int Month = Convert.ToInt32(YearMonth.Substring(4, 2));
 					if (iResult > 0)
 					{
 						string[] days = sb.ToString().Split(',');
@@ -239,15 +241,12 @@ namespace Jalvenor
 							ints[i] = Convert.ToInt32(days[i]);
 						}
 
-						int Year = Convert.ToInt32(YearMonth.Substring(0, 4));
-						int Month = Convert.ToInt32(YearMonth.Substring(4, 2));
-
 						resetHoliday(Year, Month, ints);
 					}
 					else
 					{
 						// A month saved with an empty list keeps no holidays.
-						resetHoliday(Convert.ToInt32(YearMonth.Substring(0, 4)), Convert.ToInt32(YearMonth.Substring(4, 2)), new int[0]);
+						resetHoliday(Year, Month, new int[0]);
 					}
 				}
 				ret = true;
@@ -276,22 +275,15 @@ namespace Jalvenor
 					{
 						// A month with no holidays is written with an empty list, so that on load it
 						// stays empty instead of falling back to weekend defaults.
-						if (myMonthCal.Holidays.Count > 0)
+						int[] days = new int[myMonthCal.Holidays.Count];
+						myMonthCal.Holidays.CopyTo(days);
+						string[] list = new string[days.Length];
+						for (int i = 0; i < days.Length; i++)
 						{
-							int[] days = new int[myMonthCal.Holidays.Count];
-							myMonthCal.Holidays.CopyTo(days);
-							string[] list = new string[days.Length];
-							for (int i = 0; i < days.Length; i++)
-							{
-								list[i] = days[i].ToString();
-							}
-							string Hdays = string.Join(",", list);
-							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", Hdays, filename);
+							list[i] = days[i].ToString();
 						}
-						else
-						{
-							WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", "", filename);
-						}
+						string Hdays = string.Join(",", list);
+						WritePrivateProfileString(myMonthCal.Year.ToString("0000") + myMonthCal.Month.ToString("00"), "days", Hdays, filename);
 					}
 				}
 				m_changed = false;
