@@ -307,14 +307,7 @@ namespace Jalvenor.Cmn
     
                 // Partial redraw only when the new date shares the month of the date last painted;
                 // a move into another month sets redraw back to true so the whole grid is rebuilt.
-                if (m_drawdt[0].Year == m_cur_date.Year && m_drawdt[0].Month == m_cur_date.Month)
-                {
-                   redraw = false;
-                }
-                else
-                {
-                   redraw = true;
-                }
+                redraw = m_drawdt[0].Year != m_cur_date.Year || m_drawdt[0].Month != m_cur_date.Month;
                 this.Invalidate(false);
             }
         }
